@@ -1,0 +1,63 @@
+using System;
+using Syvetix.EFP.DeadlineCalculator.PayrollViewer;
+
+namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
+{
+	/// <summary>
+	/// Payment worker for Marysville city withholding, using the combined local and Ohio state
+	/// liability test.
+	/// </summary>
+	public class OHMarysvilleLocalWithholdingPaymentWorker : PaymentWorker
+	{
+		#region PaymentWorker Implementations
+		public IPayrollViewer PayrollViewer { set { payrollViewer = value; } }
+		public override bool SupportsTJ(TypeJur tj)
+		{
+			return tj == new TypeJur("Withholding", "US-OH-MarysvilleCity");
+		}
+		public override void DetermineFrequencyForLiability(TaxWithheldTransaction liability)
+		{
+			// The lookback window ends June 30 of the previous year, e.g. June 30, 2023 for a 2024
+			// liability.
+			DateTime endOfPreviousYear = new DateTime(liability.TransactionDate.Year - 1, 6, 30);
+			decimal localLiability = GetLast12MonthLiability(endOfPreviousYear, liability.TJ);
+			decimal stateLiability = GetLast12MonthLiability(endOfPreviousYear, new TypeJur("Withholding", "US-OH"));
+			decimal combinedLiability = localLiability + stateLiability;
+			// A combined total of exactly 2,000 stays Quarterly; anything above is Monthly.
+			if (combinedLiability <= 2000m)
+			{
+				liability.Frequency = "Quarterly";
+				liability.ExplanationFrequency = "OH local jurisdictions are quarterly if the sum of the local" +
+					" tax liability and the state tax liability over the 12 month period ending on June 30th of the preceding" +
+					" calendar year does not exceed $2000.  The combined tax liability for that period was " + combinedLiability.ToString("c") + ".";
+			}
+			else
+			{
+				liability.Frequency = "Monthly";
+				liability.ExplanationFrequency = "OH local jurisdictions are monthly if the sum of the local" +
+					" tax liability and the state tax liability over the 12 month period ending on June 30th of the preceding" +
+					" calendar year does not exceed $2000.  The combined tax liability for that period was " + combinedLiability.ToString("c") + ".";
+			}
+		}
+		protected override bool CalculateActualDueDate(TaxWithheldTransaction liability)
+		{
+			switch (liability.Frequency)
+			{
+				case "Quarterly":
+					liability.DueDate = DTGetLastDayOfMonthAfterQuarter(liability.TransactionDate);
+					liability.ExplanationDueDate = "OH local jurisdiction quarterly withholding filings are always due the last day of the month following the quarter.";
+					FillWithQuarterlyReportingPeriodDates(liability);
+					return true;
+				case "Monthly":
+					// Monthly dates are the 15th of the next month, not the last day used by the
+					// general Ohio local worker.
+					liability.DueDate = DTGetDayOfNextMonth(liability.TransactionDate, 15);
+					liability.ExplanationDueDate = "Withholding filings are always due the 15th day of the next month.";
+					FillWithMonthlyReportingPeriodDates(liability);
+					return true;
+			}
+			return false;
+		}
+		#endregion
+	}
+}
