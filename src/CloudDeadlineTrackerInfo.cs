@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EFPCommon.EFPCommonObjects;
 using Syvetix.EFP.EFPCommon;
 using Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
 

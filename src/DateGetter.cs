@@ -16,15 +16,15 @@ namespace Syvetix.EFP.DeadlineCalculator
 		}
 
 		#region DateTime property getters
-		protected DateTime DTGetFirstDayOfYear(DateTime dt)
+		protected internal DateTime DTGetFirstDayOfYear(DateTime dt)
 		{
 			return new DateTime(dt.Year, 1, 1);
 		}
-		protected DateTime DTGetLastDayOfYear(DateTime dt)
+		protected internal DateTime DTGetLastDayOfYear(DateTime dt)
 		{
 			return new DateTime(dt.Year, 12, 31);
 		}
-		protected DateTime DTGetFirstDayOfNextYear(DateTime dt)
+		protected internal DateTime DTGetFirstDayOfNextYear(DateTime dt)
 		{
 			return new DateTime(dt.Year + 1, 1, 1);
 		}
@@ -32,7 +32,7 @@ namespace Syvetix.EFP.DeadlineCalculator
 		{
 			return new DateTime(dt.Year + 1, 12, 31);
 		}
-		protected DateTime DTGetFirstDayOfQuarter(DateTime dt)
+		protected internal DateTime DTGetFirstDayOfQuarter(DateTime dt)
 		{
 			// Steps back to January, April, July or October. For example, May 20 becomes April 1.
 			while (dt.Month % 3 != 1)
@@ -41,14 +41,14 @@ namespace Syvetix.EFP.DeadlineCalculator
 			}
 			return DTGetFirstDayOfMonth(dt).Date;
 		}
-		protected DateTime DTGetLastDayOfQuarter(DateTime dt)
+		protected internal DateTime DTGetLastDayOfQuarter(DateTime dt)
 		{
 			// Rounds the month up to a quarter end: (5+2)/3*3 gives 6, so May maps to June 30.
 			int month = ((dt.Month + 2) / 3) * 3;
 			DateTime dt2 = new DateTime(dt.Year, month, 1);
 			return DTGetLastDayOfMonth(dt2).Date;
 		}
-		protected DateTime DTGetFirstDayOfNextQuarter(DateTime dt)
+		protected internal DateTime DTGetFirstDayOfNextQuarter(DateTime dt)
 		{
 			// The do-while always moves at least one month, so a date already in a quarter's first
 			// month still goes to the next quarter. For example, April 10 gives July 1.
@@ -62,20 +62,20 @@ namespace Syvetix.EFP.DeadlineCalculator
 			DateTime dt1 = DTGetFirstDayOfNextQuarter(dt);
 			return DTGetLastDayOfQuarter(dt1);
 		}
-		protected DateTime DTGetFirstDayOfMonth(DateTime dt)
+		protected internal DateTime DTGetFirstDayOfMonth(DateTime dt)
 		{
 			return DTSetDay(dt, 1);
 		}
-		protected DateTime DTGetLastDayOfMonth(DateTime dt)
+		protected internal DateTime DTGetLastDayOfMonth(DateTime dt)
 		{
 			return new DateTime(dt.Year, dt.Month, DateTime.DaysInMonth(dt.Year, dt.Month));
 		}
-		protected DateTime DTGetFirstDayOfNextMonth(DateTime dt)
+		protected internal DateTime DTGetFirstDayOfNextMonth(DateTime dt)
 		{
 			DateTime nextMonth = dt.AddMonths(1);
 			return DTSetDay(nextMonth, 1);
 		}
-		protected DateTime DTGetLastDayOfNextMonth(DateTime dt)
+		protected internal DateTime DTGetLastDayOfNextMonth(DateTime dt)
 		{
 			dt = dt.AddMonths(1);
 			return new DateTime(dt.Year, dt.Month, DateTime.DaysInMonth(dt.Year, dt.Month));
@@ -130,7 +130,7 @@ namespace Syvetix.EFP.DeadlineCalculator
 		/// Never returns if no value in days can occur as a day of the month, for example when it
 		/// is empty or holds only values above 31.
 		/// </summary>
-		protected DateTime DTGetNextDayInDays(DateTime dt, int[] days, bool lookAtToday)
+		protected internal DateTime DTGetNextDayInDays(DateTime dt, int[] days, bool lookAtToday)
 		{
 			if (!lookAtToday)
 				dt = dt.AddDays(1);
@@ -168,7 +168,7 @@ namespace Syvetix.EFP.DeadlineCalculator
 			} while (dt.Day != day);
 			return dt.Date;
 		}
-		protected DateTime DTAddBankingDays(DateTime dt, int daysToAdd, TypeJur tj)
+		protected internal DateTime DTAddBankingDays(DateTime dt, int daysToAdd, TypeJur tj)
 		{
 			// Decrementing i means weekend and holiday days do not count toward daysToAdd.
 			for (int i = 0; i < daysToAdd; i++) {
@@ -179,7 +179,7 @@ namespace Syvetix.EFP.DeadlineCalculator
 			}
 			return dt.Date;
 		}
-		protected DateTime DTGetNextDayOfWeek(DateTime dt, DayOfWeek dow, bool lookAtToday)
+		protected DateTime DTGetNextDayOfWeek(DateTime dt, DayOfWeek dow, bool lookAtToday = true)
 		{
 			// Stepping back one day first lets the loop return dt itself when it is already dow.
 			if (lookAtToday)
@@ -189,7 +189,7 @@ namespace Syvetix.EFP.DeadlineCalculator
 			} while (dt.DayOfWeek != dow);
 			return dt.Date;
 		}
-		protected DateTime DTGetPreviousDayOfWeek(DateTime dt, DayOfWeek dow, bool lookAtToday)
+		protected DateTime DTGetPreviousDayOfWeek(DateTime dt, DayOfWeek dow, bool lookAtToday = true)
 		{
 			if (lookAtToday)
 				dt = dt.AddDays(1);
@@ -210,15 +210,15 @@ namespace Syvetix.EFP.DeadlineCalculator
 			// Throws if day is past the end of that month, for example 31 in April.
 			return new DateTime(dt.Year, dt.Month, day).Date;
 		}
-		protected DateTime DTGetDayOfNextMonth(DateTime dt, int dayOfMonth)
+		protected internal DateTime DTGetDayOfNextMonth(DateTime dt, int dayOfMonth)
 		{
 			return DTGetDayOfMonth(dt.AddMonths(1), dayOfMonth);
 		}
-		protected DateTime DTSetDay(DateTime dt, int day)
+		protected internal DateTime DTSetDay(DateTime dt, int day)
 		{
 			return new DateTime(dt.Year, dt.Month, day);
 		}
-		protected string DTGetQuarterNameWithSuffixAndYear(DateTime dt)
+		protected internal string DTGetQuarterNameWithSuffixAndYear(DateTime dt)
 		{
 			return DTGetQuarterNameWithSuffix(dt) + " " + dt.Year.ToString();
 		}
@@ -251,5 +251,74 @@ namespace Syvetix.EFP.DeadlineCalculator
 				return -1;
 		}
 		#endregion
+	}
+
+	/// <summary>
+	/// Extension forms of the DateGetter methods, for calls written as dt.DTGetFirstDayOfYear().
+	/// </summary>
+	public static class DateGetterExtensions
+	{
+		static readonly DateGetter getter = new DateGetter();
+
+		public static DateTime DTGetFirstDayOfYear(this DateTime dt)
+		{
+			return getter.DTGetFirstDayOfYear(dt);
+		}
+		public static DateTime DTGetLastDayOfYear(this DateTime dt)
+		{
+			return getter.DTGetLastDayOfYear(dt);
+		}
+		public static DateTime DTGetFirstDayOfNextYear(this DateTime dt)
+		{
+			return getter.DTGetFirstDayOfNextYear(dt);
+		}
+		public static DateTime DTGetFirstDayOfQuarter(this DateTime dt)
+		{
+			return getter.DTGetFirstDayOfQuarter(dt);
+		}
+		public static DateTime DTGetLastDayOfQuarter(this DateTime dt)
+		{
+			return getter.DTGetLastDayOfQuarter(dt);
+		}
+		public static DateTime DTGetFirstDayOfNextQuarter(this DateTime dt)
+		{
+			return getter.DTGetFirstDayOfNextQuarter(dt);
+		}
+		public static DateTime DTGetFirstDayOfMonth(this DateTime dt)
+		{
+			return getter.DTGetFirstDayOfMonth(dt);
+		}
+		public static DateTime DTGetLastDayOfMonth(this DateTime dt)
+		{
+			return getter.DTGetLastDayOfMonth(dt);
+		}
+		public static DateTime DTGetFirstDayOfNextMonth(this DateTime dt)
+		{
+			return getter.DTGetFirstDayOfNextMonth(dt);
+		}
+		public static DateTime DTGetLastDayOfNextMonth(this DateTime dt)
+		{
+			return getter.DTGetLastDayOfNextMonth(dt);
+		}
+		public static DateTime DTGetDayOfNextMonth(this DateTime dt, int dayOfMonth)
+		{
+			return getter.DTGetDayOfNextMonth(dt, dayOfMonth);
+		}
+		public static DateTime DTSetDay(this DateTime dt, int day)
+		{
+			return getter.DTSetDay(dt, day);
+		}
+		public static string DTGetQuarterNameWithSuffixAndYear(this DateTime dt)
+		{
+			return getter.DTGetQuarterNameWithSuffixAndYear(dt);
+		}
+		public static DateTime DTGetNextDayInDays(this DateTime dt, int[] days, bool lookAtToday)
+		{
+			return getter.DTGetNextDayInDays(dt, days, lookAtToday);
+		}
+		public static DateTime DTAddBankingDays(this DateTime dt, int daysToAdd, TypeJur tj)
+		{
+			return getter.DTAddBankingDays(dt, daysToAdd, tj);
+		}
 	}
 }

@@ -5,10 +5,6 @@ using System.Text;
 using System.Data;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
-using DorteLio.AtlasDataSetTableAdapters;
-using DorteLio.AtlasRepository;
-using DorteLio;
-using WebServiceClientUtils;
 using Syvetix.EFP.DeadlineCalculator.PayrollViewer;
 
 namespace Syvetix.EFP.DeadlineCalculator

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Syvetix.EFP.DeadlineCalculator;
-using Syvetix.EFP.DeadlineCalculator.Payment_Workers_and_Data_Objects;
 using Syvetix.EFP.DeadlineCalculator.PayrollViewer;
 using Syvetix.EFP.DeadlineCalculator.FilingWorkers;
+using Syvetix.GSUtils;
 
 
 namespace Syvetix.EFP.DeadlineCalculator {

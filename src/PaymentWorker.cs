@@ -639,7 +639,7 @@ namespace Syvetix.EFP.DeadlineCalculator
         /// </summary>
         /// <param name="liabilityTransaction"></param>
         /// <returns></returns>
-        public bool FillWithFedDueDate(TaxWithheldTransaction liabilityTransaction, bool ignoreOneDayRule)
+        public bool FillWithFedDueDate(TaxWithheldTransaction liabilityTransaction, bool ignoreOneDayRule = false)
         {
             // "Next-Day" is no longer a valid frequency; the next-day case is handled by the
             // $100,000 check below.
@@ -797,7 +797,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             DateTime workingReportingPeriodEnd = DateTime.MinValue;
             int liabilityQuarter = -1;
             //We make a query to all liability transactions in between the start and end dates
-            foreach (Syvetix.EFP.DeadlineCalculator.PayrollViewer.BasicLiability liability in payrollViewer.GetPaymentLiabilitiesGroupedByDate(new TypeJur("Withholding", "US"), currentLiabilityTransaction.ReportingPeriodStartDate, currentLiabilityTransaction.ReportingPeriodEndDate))
+            foreach (Syvetix.EFP.DeadlineCalculator.BasicLiability liability in payrollViewer.GetPaymentLiabilitiesGroupedByDate(new TypeJur("Withholding", "US"), currentLiabilityTransaction.ReportingPeriodStartDate, currentLiabilityTransaction.ReportingPeriodEndDate))
             {
                 //We don't care about piecing together  liabilities after the paycheckdate of our current
                 //liabilityTransaction... some could have been skipped and this is just the set of liabilities

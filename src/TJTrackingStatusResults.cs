@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
 using Syvetix.EFP.EFPCommon;
-using WebServiceClientUtils;
 
 namespace Syvetix.EFP.DeadlineCalculator
 {

@@ -60,46 +60,6 @@ namespace Syvetix.EFP.DeadlineCalculator.Data
 		/// Each table property returns this context's Table for the entity. Nothing is sent to the
 		/// database until a query built on it is enumerated.
 		/// </summary>
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.ACHEPayment> ACHEPayments
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.ACHEPayment>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Type> Types
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Type>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.CheckEPayment> CheckEPayments
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.CheckEPayment>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Country> Countries
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Country>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EFTEPayment> EFTEPayments
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EFTEPayment>();
-			}
-		}
-		
 		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EPaymentHoliday> EPaymentHolidays
 		{
 			get
@@ -108,195 +68,11 @@ namespace Syvetix.EFP.DeadlineCalculator.Data
 			}
 		}
 		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.JurisdictionType> JurisdictionTypes
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.JurisdictionType>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.RoutingNumber> RoutingNumbers
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.RoutingNumber>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.State> States
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.State>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Timezone> Timezones
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Timezone>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EFilingParameter> EFilingParameters
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EFilingParameter>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.USState> USStates
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.USState>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EPaymentParameter> EPaymentParameters
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EPaymentParameter>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.TEST_EParameter> TEST_EParameters
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.TEST_EParameter>();
-			}
-		}
-		
 		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EPaymentFrequency> EPaymentFrequencies
 		{
 			get
 			{
 				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EPaymentFrequency>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.ScriptParameter> ScriptParameters
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.ScriptParameter>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.ScriptParameterInfo> ScriptParameterInfos
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.ScriptParameterInfo>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Script> Scripts
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Script>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.UnemploymentWageBase> UnemploymentWageBases
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.UnemploymentWageBase>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.LiabilitySubType> LiabilitySubTypes
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.LiabilitySubType>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Reference> References
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Reference>();
-			}
-		}
-		
-		/// <summary>
-		/// XMLSearchResult is exposed as a table here and is also the row type of the three search
-		/// procedures. Its column mappings have to fit both the table and the procedure output.
-		/// </summary>
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.XMLSearchResult> XMLSearchResults
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.XMLSearchResult>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.ScriptSubmissionField> ScriptSubmissionFields
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.ScriptSubmissionField>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.ReferenceInfo> ReferenceInfos
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.ReferenceInfo>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EFilingTestingReport> EFilingTestingReports
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EFilingTestingReport>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.PDFTemplate> PDFTemplates
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.PDFTemplate>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.PDFTemplateSpecMapping> PDFTemplateSpecMappings
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.PDFTemplateSpecMapping>();
-			}
-		}
-		
-		/// <summary>
-		/// LatestScript is exposed as a table and is also the row type returned by
-		/// GetScriptsForTypeJur, so its mapping has to fit both.
-		/// </summary>
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.LatestScript> LatestScripts
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.LatestScript>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.WebAutoVerification> WebAutoVerifications
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.WebAutoVerification>();
 			}
 		}
 		
@@ -309,26 +85,6 @@ namespace Syvetix.EFP.DeadlineCalculator.Data
 			get
 			{
 				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Jurisdictions>();
-			}
-		}
-		
-		/// <summary>
-		/// GetAvailableJurisdictionsNotMappedResult is exposed as a table and is also the row type
-		/// of GetAvailableJurisdictionsNotMapped, so its mapping has to fit both.
-		/// </summary>
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.GetAvailableJurisdictionsNotMappedResult> GetAvailableJurisdictionsNotMappedResults
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.GetAvailableJurisdictionsNotMappedResult>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EFPSpecValidation> EFPSpecValidations
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EFPSpecValidation>();
 			}
 		}
 		
@@ -384,83 +140,11 @@ namespace Syvetix.EFP.DeadlineCalculator.Data
 			}
 		}
 		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.JurisdictionsNonLocal> JurisdictionsNonLocals
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.JurisdictionsNonLocal>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EParameter> EParameters
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EParameter>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EParameterEnum> EParameterEnums
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EParameterEnum>();
-			}
-		}
-		
 		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EPayment> EPayments
 		{
 			get
 			{
 				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.EPayment>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.SnailMailEFiling> SnailMailEFilings
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.SnailMailEFiling>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.SnailMailEPayment> SnailMailEPayments
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.SnailMailEPayment>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.XSDValidation> XSDValidations
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.XSDValidation>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Ten99BoxMapping> Ten99BoxMappings
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Ten99BoxMapping>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.LatestPDFSpec> LatestPDFSpecs
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.LatestPDFSpec>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.PDFSpec> PDFSpecs
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.PDFSpec>();
 			}
 		}
 		
@@ -484,55 +168,12 @@ namespace Syvetix.EFP.DeadlineCalculator.Data
 			}
 		}
 		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.LatestSpec> LatestSpecs
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.LatestSpec>();
-			}
-		}
-		
-		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Spec> Specs
-		{
-			get
-			{
-				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.Spec>();
-			}
-		}
-		
 		public System.Data.Linq.Table<Syvetix.EFP.DeadlineCalculator.Data.Atlas.GSCSupportedTJsWithClassification> GSCSupportedTJsWithClassifications
 		{
 			get
 			{
 				return this.GetTable<Syvetix.EFP.DeadlineCalculator.Data.Atlas.GSCSupportedTJsWithClassification>();
 			}
-		}
-		
-		/// <summary>
-		/// The parameter attribute has no Name, so the SQL parameter name comes from the C#
-		/// parameter name. Renaming search renames the parameter sent to dbo.SearchForScripts2, and
-		/// the same holds for every unnamed parameter below.
-		/// </summary>
-		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.SearchForScripts2")]
-		public ISingleResult<XMLSearchResult> SearchForScripts2([global::System.Data.Linq.Mapping.ParameterAttribute(DbType="VarChar(100)")] string search)
-		{
-			// ExecuteMethodCall reads the FunctionAttribute and ParameterAttributes from the
-			// MethodInfo it is given, so GetCurrentMethod has to be called inside the mapped
-			// method itself. Moved into a shared helper, it would look up the helper's attributes
-			// instead. Arguments are matched to parameters by position, so they must stay in
-			// declaration order.
-			IExecuteResult result = this.ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())), search);
-			// The result reads the procedure's rows forward only. It can be enumerated just once,
-			// and rows are fetched only as they are enumerated, so it has to be consumed before
-			// the context is disposed.
-			return ((ISingleResult<XMLSearchResult>)(result.ReturnValue));
-		}
-		
-		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.SearchForSpecs2")]
-		public ISingleResult<XMLSearchResult> SearchForSpecs2([global::System.Data.Linq.Mapping.ParameterAttribute(DbType="VarChar(100)")] string search)
-		{
-			IExecuteResult result = this.ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())), search);
-			return ((ISingleResult<XMLSearchResult>)(result.ReturnValue));
 		}
 		
 		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.DeleteEFilingTestingReports")]
@@ -554,27 +195,6 @@ namespace Syvetix.EFP.DeadlineCalculator.Data
 		{
 			IExecuteResult result = this.ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())), defaultFrequency, type, jurisdiction);
 			return ((ISingleResult<GetEFilingsResult>)(result.ReturnValue));
-		}
-		
-		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.SearchForPDFSpecs2")]
-		public ISingleResult<XMLSearchResult> SearchForPDFSpecs2([global::System.Data.Linq.Mapping.ParameterAttribute(DbType="VarChar(100)")] string search)
-		{
-			IExecuteResult result = this.ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())), search);
-			return ((ISingleResult<XMLSearchResult>)(result.ReturnValue));
-		}
-		
-		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.GetScriptsForTypeJur")]
-		public ISingleResult<LatestScript> GetScriptsForTypeJur([global::System.Data.Linq.Mapping.ParameterAttribute(DbType="VarChar(50)")] string type, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="VarChar(100)")] string jurisdiction)
-		{
-			IExecuteResult result = this.ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())), type, jurisdiction);
-			return ((ISingleResult<LatestScript>)(result.ReturnValue));
-		}
-		
-		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.GetAvailableJurisdictionsNotMapped")]
-		public ISingleResult<GetAvailableJurisdictionsNotMappedResult> GetAvailableJurisdictionsNotMapped([global::System.Data.Linq.Mapping.ParameterAttribute(Name="ReportingJurisdiction", DbType="VarChar(50)")] string reportingJurisdiction)
-		{
-			IExecuteResult result = this.ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())), reportingJurisdiction);
-			return ((ISingleResult<GetAvailableJurisdictionsNotMappedResult>)(result.ReturnValue));
 		}
 		
 		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.GetLocalJurisdictionNameFromLocalJurisdiction")]

@@ -32,7 +32,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
                 periodEndDateOfMostRecentFiling = new DateTime(now.Year, 1, 1);
             }
 
-            Data.Atlas.EFiling atlasInfo = Syvetix.EFP.DeadlineCalculator.Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
+            EFiling atlasInfo = Syvetix.EFP.DeadlineCalculator.Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
             if (atlasInfo == null) {
                 return null;
             }

@@ -26,7 +26,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
         protected override FilingWorkerCalculations GetFilingWorkerCalculations(TypeJur tj, string frequencyOfPaymentAssociatedWithThisFiling,
             DateTime lastReportedThroughPeriodEnding, DateTime lastCheckDate)
         {
-            Syvetix.EFP.DeadlineCalculator.Data.Atlas.EFiling atlasInfo = Syvetix.EFP.DeadlineCalculator.Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
+            Syvetix.EFP.DeadlineCalculator.EFiling atlasInfo = Syvetix.EFP.DeadlineCalculator.Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
             if (atlasInfo == null) {
                 throw new Exception("The deadline calculator was asked to calculate upcoming deadlines for " + tj.ToString()
                     + " with a payment frequency of '" + frequencyOfPaymentAssociatedWithThisFiling + "' (null is an okay value for payment frequency)."

@@ -1,9 +1,4 @@
 using System;
-using Atlas.Tax.Domain.Deduction.Model;
-using Atlas.Tax.Domain.Filing.Model;
-using SyveTix.EFP.TaxEngineV2.Domain.Model.Filing.V2;
-using Atlas.Tax.Domain.Tax.Model;
-using TaxPayment.BusinessObjects;
 using Syvetix.EFP.Common.Atlas;
 
 namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers

@@ -1,10 +1,6 @@
 using System;
 using Syvetix.EFP.Common;
 using Syvetix.EFP.Common.Atlas;
-using Syvetix.EFP.Common.Atlas.Objects;
-using Syvetix.EFP.Common.Atlas.Objects.Filing;
-using Syvetix.Services.Companies;
-using Syvetix.EFP.Common.Referencing;
 
 namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
 {
@@ -16,7 +12,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
     {
         public override bool SupportsTJ(TypeJur tj)
         {
-            if (tj.Jurisdiction == Jurisdictions.US.Indiana.Code)
+            if (tj.Jurisdiction == "US-IN")
                 if (tj.Type == Types.Withholding.Name || tj.Type == Types.MonthlyWithholding.Name || tj.Type == Types.QuarterlyWithholding.Name)
                     return true;
             return false;

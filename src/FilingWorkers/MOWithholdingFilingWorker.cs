@@ -1,10 +1,6 @@
 using System;
 using Syvetix.EFP.Common;
 using Syvetix.EFP.Common.Atlas;
-using Syvetix.EFP.Common.Atlas.Objects;
-using Syvetix.EFP.Common.Atlas.Objects.Filing;
-using Syvetix.Services.Companies;
-using Syvetix.EFP.Common.Referencing;
 
 namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
 {
@@ -21,7 +17,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
         /// </summary>
         public override bool SupportsTJ(TypeJur tj)
         {
-            if (tj.Jurisdiction == Jurisdictions.US.Missouri.Code)
+            if (tj.Jurisdiction == "US-MO")
                 if (tj.Type == Types.Withholding.Name || tj.Type == Types.MonthlyWithholding.Name || tj.Type == Types.QuarterlyWithholding.Name)
                     return true;
             return false;

@@ -1,10 +1,6 @@
 using System;
 using Syvetix.EFP.Common;
 using Syvetix.EFP.Common.Atlas;
-using Syvetix.EFP.Common.Atlas.Objects;
-using Syvetix.EFP.Common.Atlas.Objects.Filing;
-using Syvetix.Services.Companies;
-using Syvetix.EFP.Common.Referencing;
 
 namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
 {
@@ -16,7 +12,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
     {
         public override bool SupportsTJ(TypeJur tj)
         {
-            if (tj.Jurisdiction == Jurisdictions.US.Rhode_Island.Code && tj.Type == Types.Withholding.Name)
+            if (tj.Jurisdiction == "US-RI" && tj.Type == Types.Withholding.Name)
                 return true;
             return false;
         }

@@ -2,10 +2,6 @@ using System;
 using System.Linq;
 using Syvetix.EFP.Common;
 using Syvetix.EFP.Common.Atlas;
-using Syvetix.EFP.Common.Atlas.Objects;
-using Syvetix.EFP.Common.Atlas.Objects.Filing;
-using Syvetix.Services.Companies;
-using Syvetix.EFP.Common.Referencing;
 
 namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
 {

@@ -1,5 +1,4 @@
 using System;
-using Syvetix.EFP.Payroll;
 using Syvetix.EFP.Common;
 
 namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers

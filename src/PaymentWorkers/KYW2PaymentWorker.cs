@@ -1,5 +1,4 @@
 using System;
-using Syvetix.EFP.Payroll;
 using System.Data.Linq;
 
 namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers

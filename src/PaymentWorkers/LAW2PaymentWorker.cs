@@ -10,9 +10,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
     /// </summary>
     public class LAW2PaymentWorker : PaymentWorker
     {
-        public override bool SupportsTJ(SyvetixCommon.TypeJur tj)
+        public override bool SupportsTJ(TypeJur tj)
         {
-            return (tj == new SyvetixCommon.TypeJur("Withholding", "US-LA"));
+            return (tj == new TypeJur("Withholding", "US-LA"));
         }
 
         public override void DetermineFrequencyForLiability(TaxWithheldTransaction liability)

@@ -9,9 +9,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
     /// </summary>
     public class MAW2PaymentWorker : PaymentWorker
     {
-        public override bool SupportsTJ(SyvetixCommon.TypeJur tj)
+        public override bool SupportsTJ(TypeJur tj)
         {
-            return (tj == new SyvetixCommon.TypeJur("Withholding", "US-MA"));
+            return (tj == new TypeJur("Withholding", "US-MA"));
         }
 
         public override void DetermineFrequencyForLiability(TaxWithheldTransaction liability)

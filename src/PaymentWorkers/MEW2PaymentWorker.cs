@@ -10,9 +10,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
     /// </summary>
     public class MEW2PaymentWorker : PaymentWorker
     {
-        public override bool SupportsTJ(SyvetixCommon.TypeJur tj)
+        public override bool SupportsTJ(TypeJur tj)
         {
-            return (tj == new SyvetixCommon.TypeJur("Withholding", "US-ME"));
+            return (tj == new TypeJur("Withholding", "US-ME"));
         }
 
         public override void DetermineFrequencyForLiability(TaxWithheldTransaction liability)

@@ -10,9 +10,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
     /// </summary>
     public class MSW2PaymentWorker : PaymentWorker
     {
-        public override bool SupportsTJ(SyvetixCommon.TypeJur tj)
+        public override bool SupportsTJ(TypeJur tj)
         {
-            return (tj == new SyvetixCommon.TypeJur("Withholding", "US-MS"));
+            return (tj == new TypeJur("Withholding", "US-MS"));
         }
 
         public override void DetermineFrequencyForLiability(TaxWithheldTransaction liability)

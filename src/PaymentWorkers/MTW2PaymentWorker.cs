@@ -9,9 +9,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
     /// </summary>
     public class MTW2PaymentWorker : PaymentWorker
     {
-        public override bool SupportsTJ(SyvetixCommon.TypeJur tj)
+        public override bool SupportsTJ(TypeJur tj)
         {
-            return (tj == new SyvetixCommon.TypeJur("Withholding", "US-MT"));
+            return (tj == new TypeJur("Withholding", "US-MT"));
         }
 
         public override void DetermineFrequencyForLiability(TaxWithheldTransaction liability)

@@ -1,5 +1,4 @@
 using System;
-using Syvetix.EFP.Payroll;
 
 namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
 {

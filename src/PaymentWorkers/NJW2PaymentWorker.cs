@@ -10,9 +10,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
     /// </summary>
     public class NJW2PaymentWorker : PaymentWorker
     {
-        public override bool SupportsTJ(SyvetixCommon.TypeJur tj)
+        public override bool SupportsTJ(TypeJur tj)
         {
-            return (tj == new SyvetixCommon.TypeJur("Withholding", "US-NJ"));
+            return (tj == new TypeJur("Withholding", "US-NJ"));
         }
 
         public override void DetermineFrequencyForLiability(TaxWithheldTransaction liability)

@@ -10,9 +10,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
     /// </summary>
     public class NMW2PaymentWorker : PaymentWorker
     {
-        public override bool SupportsTJ(SyvetixCommon.TypeJur tj)
+        public override bool SupportsTJ(TypeJur tj)
         {
-            return (tj == new SyvetixCommon.TypeJur("Withholding", "US-NM"));
+            return (tj == new TypeJur("Withholding", "US-NM"));
         }
 
         public override void DetermineFrequencyForLiability(TaxWithheldTransaction liability)

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Syvetix.EFP.DataElements;
 
 namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
 {

@@ -1,5 +1,4 @@
 using System;
-using Syvetix.EFP.DataElements;
 
 namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
 {

@@ -344,8 +344,8 @@ namespace Syvetix.EFP
         DateTime lastSupportedTypeJursCacheTime = DateTime.MinValue;
         /// <summary>
         /// The cache key ignores source: whichever source fills the cache first decides the list
-        /// returned to every caller for the next fifteen minutes. A non-TORVORIO call after an
-        /// TORVORIO call within that window still gets the TORVORIO rows, and the reverse returns an
+        /// returned to every caller for the next fifteen minutes. A non-GSC call after a
+        /// GSC call within that window still gets the GSC rows, and the reverse returns an
         /// empty list.
         /// </summary>
         public List<TypeJurAndMore> GetSupportedTypeJursForPayrollViewerSource(PayrollSources source)
@@ -354,9 +354,9 @@ namespace Syvetix.EFP
             // each query the database and overwrite the field.
             if (_supportedTypeJurs == null || (DateTime.Now - lastSupportedTypeJursCacheTime).TotalMinutes > 15)
             {
-                if (source == PayrollSources.TORVORIODataSource)
+                if (source == PayrollSources.GSCDataSource)
                 {
-                    _supportedTypeJurs = atlasContext.TORVORIOSupportedTJsWithClassifications
+                    _supportedTypeJurs = atlasContext.GSCSupportedTJsWithClassifications
                     .Select(s => new TypeJurAndMore(
                         s.Type,
                         s.Jurisdiction,
@@ -366,7 +366,7 @@ namespace Syvetix.EFP
                 }
                 else
                 {
-                    // Sources other than TORVORIO get an empty list, which is still cached and
+                    // Sources other than GSC get an empty list, which is still cached and
                     // timestamped like a real result.
                     _supportedTypeJurs = new List<TypeJurAndMore>();
                 }
