@@ -466,6 +466,7 @@ namespace Syvetix.EFP.DeadlineCalculator {
         }
 
         public static void RecalcPaymentDeadlines(PayrollViewer.IPayrollViewer payrollViewer, IDeadlineTrackerInfo deadlines, TimeZoneInfo desiredTimeZone, bool adjustForGSDueDate, TypeJur onlyRefreshThisTJ = null, bool forceRefreshAll = false) {
+            RecalcPaymentDeadlines(payrollViewer, deadlines, desiredTimeZone, onlyRefreshThisTJ, forceRefreshAll, adjustForGSDueDate);
         }
 
         public static string GetCurrentPaymentFrequencyForTypeJur(TypeJur tj, IDeadlineTrackerInfo deadlines) {

@@ -75,8 +75,9 @@ namespace Syvetix.EFP.DeadlineCalculator
     }
 
     /// <summary>
-    /// Splits the workspace's entries by exact status text; an entry with any other status, or with
-    /// differently cased text, falls in none of the three lists.
+    /// Splits the workspace's entries by the status text that Main.GetTJTrackingStatuses sets:
+    /// "Not Supported", "Not Enabled", and the tracked ones ("Tracking All", "Tracking Returns",
+    /// "Tracking Payments").
     /// </summary>
     public class TJTrackingStatusResults
     {
@@ -88,7 +89,7 @@ namespace Syvetix.EFP.DeadlineCalculator
         /// first, or these throw.
         /// </summary>
         public List<TJTrackingStatus> InThisWorkspaceButNotSupported { get { return EverythingActiveInThisWorkspace.Where(row => row.TrackingStatus == "Not Supported").ToList(); } }
-		public List<TJTrackingStatus> InThisWorkspaceAndSupportedButNotCurrentlyTracked { get { return EverythingActiveInThisWorkspace.Where(row => row.TrackingStatus == "Not Tracking").ToList(); } }
-		public List<TJTrackingStatus> InThisWorkspaceAndSupportedAndTracked { get { return EverythingActiveInThisWorkspace.Where(row => row.TrackingStatus == "Tracking").ToList(); } }
+		public List<TJTrackingStatus> InThisWorkspaceAndSupportedButNotCurrentlyTracked { get { return EverythingActiveInThisWorkspace.Where(row => row.TrackingStatus == "Not Enabled").ToList(); } }
+		public List<TJTrackingStatus> InThisWorkspaceAndSupportedAndTracked { get { return EverythingActiveInThisWorkspace.Where(row => row.TrackingStatus != null && row.TrackingStatus.StartsWith("Tracking ")).ToList(); } }
     }
 }
