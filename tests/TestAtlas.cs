@@ -32,13 +32,14 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
                 {
                     Filing(1, "Withholding", "US", "Form 941", "Quarterly", null),
                     Filing(2, "Withholding", "US-MO", "MO-941", "Monthly", "NONE"),
-                    Filing(3, "Annual Withholding", "US-MO", "MO W-3", "Annual", "ANY"),
+                    Filing(3, "Annual Withholding", "US-MO", "MO W-3", "Annual", "ANY", stateDueDate: new DateTime(2000, 1, 18)),
                     Filing(4, "Withholding", "US-OR", "OR-OQ", "Quarterly", "Monthly, Quarterly"),
                     Filing(5, "Withholding", "US-OR", "OR-WR", "Annual", "Annual"),
                     Filing(6, "Unemployment", "US-OR", "OR-OQ UI", "Quarterly", "ALL"),
                     Filing(7, "New Hire", "US-MO", "MO New Hire", "Monthly", null, adpOnly: true),
-                    Filing(8, "Withholding", "US-RI", "RI-941", "Monthly", null),
+                    Filing(8, "Withholding", "US-RI", "RI-941", "Monthly", null, adjustment: "Previous"),
                     Filing(9, "1099-MISC", "US", "Form 1099-MISC", "Annual", null),
+                    Filing(10, "T4", "CA", "T4 Summary", "Annual", null, stateDueDate: new DateTime(2000, 2, 29)),
                 },
                 Payments = new[] { Payment(1, "Withholding", "US", "Federal Withholding (941)", "IRS"), Payment(2, "Withholding", "US-OR", "Oregon Withholding", "Oregon Department of Revenue"), Payment(3, "Withholding", "US-ME", "Maine Withholding", "Maine Revenue Services") },
                 PaymentFrequencies = new[] { "US", "US-OR", "US-ME" }.SelectMany(j => new[] { "Semi-Weekly", "Monthly", "Quarterly" }.Select(f => new PaymentFrequencyInfo
@@ -79,13 +80,13 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
             return new JurisdictionInfo { Jurisdiction = jurisdiction, Name = name, Abbreviation = abbreviation, ParentJurisdiction = parent, JurisdictionType = parent == null ? "Federal" : "State" };
         }
 
-        static FilingInfo Filing(int id, string type, string jurisdiction, string friendlyName, string defaultFrequency, string onlyNeededIf, bool adpOnly = false)
+        static FilingInfo Filing(int id, string type, string jurisdiction, string friendlyName, string defaultFrequency, string onlyNeededIf, bool adpOnly = false, string adjustment = "Next", DateTime? stateDueDate = null)
         {
             return new FilingInfo
             {
                 EFilingID = id, Type = type, Jurisdiction = jurisdiction, FriendlyName = friendlyName, FormName = friendlyName, Agency = "Agency " + jurisdiction,
                 DefaultFrequency = defaultFrequency, OnlyNeededIfPaymentFrequencyIs = onlyNeededIf, Active = true, ADPOnly = adpOnly,
-                DueHolidayAdjustment = "Next", DueSaturdayAdjustment = "Next", DueSundayAdjustment = "Next"
+                DueHolidayAdjustment = adjustment, DueSaturdayAdjustment = adjustment, DueSundayAdjustment = adjustment, StateDueDate = stateDueDate
             };
         }
 
