@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Syvetix.EFP.DeadlineCalculator.PayrollViewer;
+using Xunit;
+
+namespace Syvetix.EFP.DeadlineCalculator.Tests
+{
+    /// <summary>Job 8: the payment schedule of one type/jurisdiction.</summary>
+    public class PaymentTests
+    {
+        static readonly TypeJur Federal = new TypeJur("Withholding", "US");
+
+        public PaymentTests() { TestAtlas.Use(); }
+
+        static PaymentSchedule Schedule(TypeJur tj, string frequency, PayrollSources source, params BasicLiability[] rows)
+        {
+            var viewer = new TestPayrollViewer(source, rows);
+            var transactions = Main.GetPaymentLiabilityTransactions(viewer, tj, new DateTime(2026, 1, 1));
+            return PaymentWorker.GetPaymentWorker(tj, viewer).CreatePaymentSchedule(transactions, frequency, tj, TestAtlas.Eastern);
+        }
+
+        static readonly BasicLiability[] November = {
+            TestPayrollViewer.Row("Withholding", "US", new DateTime(2026, 11, 6), 1000),
+            TestPayrollViewer.Row("Withholding", "US", new DateTime(2026, 11, 20), 1200),
+            TestPayrollViewer.Row("Withholding", "US", new DateTime(2026, 12, 4), 300) };
+
+        [Fact]
+        public void FederalScheduleWithAnEstimatedFrequency()
+        {
+            var viewer = new TestPayrollViewer(PayrollSources.SyvetixOnlineDatabase, November);
+            Assert.Equal(new[] { 1000m, 2200m, 2500m }, Main.GetPaymentLiabilityTransactions(viewer, Federal).Select(t => t.Balance));
+
+            var schedule = Schedule(Federal, null, PayrollSources.SyvetixOnlineDatabase, November);
+
+            // Monthly depositor: due the 15th of the next month, a banking day early, 11 AM Eastern.
+            Assert.Equal(new[] { new DateTime(2026, 12, 14, 16, 0, 0), new DateTime(2027, 1, 14, 16, 0, 0) }, schedule.Select(d => d.DueDateUTC));
+            Assert.Equal(new[] { 2200m, 300m }, schedule.Select(d => d.AmountDue));
+            var first = schedule[0];
+            Assert.Equal("Monthly", first.underlyingTransactions[0].Frequency);
+            Assert.StartsWith("You did not choose a payment frequency when you set up SyvetixOnline.com", first.underlyingTransactions[0].ExplanationFrequency);
+            Assert.Contains("you are a Monthly Depositor", first.underlyingTransactions[0].ExplanationFrequency);
+            Assert.Equal("12/14/2026 11:00 AM EST", first.DueDateString);
+            Assert.Equal("Federal Withholding Liability of $2,200.00 (941-V) must be paid by 12/14/2026 11:00 AM EST.", first.BriefDescription);
+            Assert.Equal("You owe $2,200.00 by 12/14/2026 11:00 AM EST for payroll run through 11/20/2026.", first.HTMLFriendlyTitle);
+            Assert.Contains("$1,000.00 was withheld from taxable wages of $1,000.00 on 11/6/2026 and is due on 12/14/2026.", first.HTMLTableExplanation);
+            Assert.Contains("</li><li>You must submit payment to Syvetix by 11AM EST", first.HTMLTableExplanation);
+            Assert.Contains("<li>$1,200.00 was accrued from pay on 11/20/2026 and is due on 12/14/2026.", first.HTMLListExplanation);
+
+            var pti = new PaymentTrackingInfo { Type = "Withholding", Jurisdiction = "US", LiabilityPaidThrough = new DateTime(2026, 11, 10), IsDirty = true };
+            Assert.Equal(2, Main.CalculateIndividualPaymentSchedule(viewer, pti, TestAtlas.Eastern).Count);
+            Assert.Equal(1200m, pti.NextDueAmount);
+            Assert.Equal(new DateTime(2026, 12, 14, 16, 0, 0), pti.NextDueDateUTC);
+            Assert.False(pti.IsDirty);
+        }
+
+        [Fact]
+        public void AChosenFrequencyMustBeAllowedAndIsWarnedWhenTheEstimateIsDueSooner()
+        {
+            Assert.Throws<Exception>(() => Schedule(Federal, "Annual", PayrollSources.SyvetixOnlineDatabase, November));
+
+            var quarterly = Schedule(Federal, "Quarterly", PayrollSources.SyvetixOnlineDatabase, November[0]).Single();
+            var transaction = quarterly.underlyingTransactions.Single();
+            Assert.Equal(new DateTime(2027, 1, 29, 16, 0, 0), quarterly.DueDateUTC); // Jan 31 is a Sunday
+            Assert.Equal("You chose a payment frequency of 'Quarterly' when you set up SyvetixOnline.com to track this tax liability.", transaction.ExplanationFrequency);
+            Assert.StartsWith("Although you specified that your payment frequency was 'Quarterly' when you set up SyvetixOnline.com to track this tax liability, you perhaps should be paying on a 'Monthly' basis.  If so, this would mean that your payment would be due on 12/14/2026.", transaction.Warning);
+            Assert.Null(Schedule(Federal, "Monthly", PayrollSources.SyvetixOnlineDatabase, November[0])[0].underlyingTransactions[0].Warning);
+        }
+
+        [Fact]
+        public void ANextDayPaymentRollsInEarlierLiabilitiesDueLater()
+        {
+            var schedule = Schedule(Federal, "Monthly", PayrollSources.SyvetixOnlineDatabase,
+                TestPayrollViewer.Row("Withholding", "US", new DateTime(2026, 11, 6), 1000),
+                TestPayrollViewer.Row("Withholding", "US", new DateTime(2026, 11, 20), 150000));
+
+            var deadline = schedule.Single();
+            // Over $100,000: due the next banking day (Monday Nov 23), a banking day early.
+            Assert.Equal(new DateTime(2026, 11, 20, 16, 0, 0), deadline.DueDateUTC);
+            Assert.Equal(151000m, deadline.AmountDue);
+            Assert.StartsWith("This payment has been rolled into a later liability", deadline.underlyingTransactions[0].ExplanationDueDate);
+            Assert.Contains("balance of $151,000.00", deadline.underlyingTransactions[1].ExplanationDueDate);
+        }
+
+        [Fact]
+        public void TheGSCSourcePaysTheAgencyOnItsOwnDueDate()
+        {
+            var first = Schedule(Federal, null, PayrollSources.GSCDataSource, November)[0];
+            Assert.Equal(new DateTime(2026, 12, 15, 16, 0, 0), first.DueDateUTC);
+            Assert.Equal("12/15/2026", first.DueDateString);
+            Assert.Contains("when you set up the Syvetix Center", first.underlyingTransactions[0].ExplanationFrequency);
+            Assert.DoesNotContain("You must submit payment to Syvetix", first.underlyingTransactions[0].ExplanationDueDate);
+        }
+
+        [Fact]
+        public void StateAndFederalWorkersPickTheirFrequencies()
+        {
+            // Over $50,000 in the federal lookback: Semi-Weekly; Tuesday's payroll is due Friday.
+            var federal = Schedule(Federal, null, PayrollSources.SyvetixOnlineDatabase,
+                TestPayrollViewer.Row("Withholding", "US", new DateTime(2024, 9, 6), 60000),
+                TestPayrollViewer.Row("Withholding", "US", new DateTime(2026, 11, 10), 1000)).Last();
+            Assert.Equal("Semi-Weekly", federal.underlyingTransactions[0].Frequency);
+            Assert.Equal(new DateTime(2026, 11, 12, 16, 0, 0), federal.DueDateUTC);
+
+            // Oregon follows the federal frequency and dates, except Quarterly: 30 days after the quarter.
+            var oregon = new TypeJur("Withholding", "US-OR");
+            var tuesday = TestPayrollViewer.Row("Withholding", "US-OR", new DateTime(2026, 11, 10), 80);
+            Assert.Equal(new DateTime(2026, 11, 12, 16, 0, 0), Schedule(oregon, null, PayrollSources.SyvetixOnlineDatabase, tuesday)[0].DueDateUTC);
+            Assert.Equal(new DateTime(2027, 1, 29, 16, 0, 0), Schedule(oregon, "Quarterly", PayrollSources.SyvetixOnlineDatabase, tuesday)[0].DueDateUTC);
+
+            // Maine: under $18,000 last year pays quarterly, otherwise semi-weekly.
+            var maine = new TypeJur("Withholding", "US-ME");
+            var may = TestPayrollViewer.Row("Withholding", "US-ME", new DateTime(2026, 5, 8), 100);
+            var small = Schedule(maine, null, PayrollSources.SyvetixOnlineDatabase, TestPayrollViewer.Row("Withholding", "US-ME", new DateTime(2025, 6, 5), 5000), may).Last();
+            Assert.Equal("Quarterly", small.underlyingTransactions[0].Frequency);
+            Assert.Equal(new DateTime(2026, 7, 30, 15, 0, 0), small.DueDateUTC);
+            var large = Schedule(maine, null, PayrollSources.SyvetixOnlineDatabase, TestPayrollViewer.Row("Withholding", "US-ME", new DateTime(2025, 6, 5), 20000), may).Last();
+            Assert.Equal("Semi-Weekly", large.underlyingTransactions[0].Frequency);
+            Assert.Equal(new DateTime(2026, 5, 12, 15, 0, 0), large.DueDateUTC);
+        }
+    }
+}
