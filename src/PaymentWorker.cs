@@ -159,7 +159,7 @@ namespace Syvetix.EFP.DeadlineCalculator
                     liability.DueDate = liability.DueDate.AddDays(1);
                 }
                 //Sunday+Next
-                else if (liability.DueDate.DayOfWeek == DayOfWeek.Sunday && epay.DueSaturdayAdjustment == "Next")
+                else if (liability.DueDate.DayOfWeek == DayOfWeek.Sunday && epay.DueSundayAdjustment == "Next")
                 {
                     // The Sunday flag produces the same explanation text as the Saturday one; it
                     // is kept separate only so both paths append one weekend sentence, never two.

@@ -93,6 +93,18 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
         }
 
         [Fact]
+        public void PaymentDueDatesMoveByTheFrequencysOwnWeekendRules()
+        {
+            // Maine's quarterly row moves Sunday due dates to Monday and leaves Saturday ones.
+            var maine = new TypeJur("Withholding", "US-ME");
+            var schedule = Schedule(maine, "Quarterly", PayrollSources.GSCDataSource,
+                TestPayrollViewer.Row("Withholding", "US-ME", new DateTime(2026, 8, 7), 100),
+                TestPayrollViewer.Row("Withholding", "US-ME", new DateTime(2026, 11, 6), 100));
+            Assert.Equal(new[] { new DateTime(2026, 10, 31, 15, 0, 0), new DateTime(2027, 2, 1, 16, 0, 0) }, schedule.Select(d => d.DueDateUTC));
+            Assert.EndsWith("  This due date has been adjusted because of a weekend.", schedule[1].underlyingTransactions[0].ExplanationDueDate);
+        }
+
+        [Fact]
         public void StateAndFederalWorkersPickTheirFrequencies()
         {
             // Over $50,000 in the federal lookback: Semi-Weekly; Tuesday's payroll is due Friday.

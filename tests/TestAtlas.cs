@@ -45,7 +45,7 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
                 PaymentFrequencies = new[] { "US", "US-OR", "US-ME" }.SelectMany(j => new[] { "Semi-Weekly", "Monthly", "Quarterly" }.Select(f => new PaymentFrequencyInfo
                 {
                     Type = "Withholding", Jurisdiction = j, Frequency = f, EPayAllowed = true, ACHAllowed = true,
-                    DueHolidayAdjustment = "Next", DueSaturdayAdjustment = "Next", DueSundayAdjustment = "Next",
+                    DueHolidayAdjustment = "Next", DueSaturdayAdjustment = j == "US-ME" ? null : "Next", DueSundayAdjustment = "Next",
                     VoucherName = j == "US" && f == "Monthly" ? "941-V" : null
                 })).ToArray(),
                 Agencies = new[] { new AgencyInfo { Agency = "IRS", Jurisdiction = "US", Phone = "800-829-4933" }, new AgencyInfo { Agency = "Missouri Department of Revenue", Jurisdiction = "US-MO", AccountNumberRequired = true } },
