@@ -80,29 +80,26 @@ namespace Syvetix.EFP.EFPCommon.EFPWebServiceSpace
         }
 
         /// <summary>
-        /// Stores the rows sent, giving new rows (ID 0) the next free ID. With replaceAll the
-        /// company's rows become exactly these; without it, rows of the same ID are replaced and
-        /// the others kept.
+        /// The company's rows become the rows sent (the callers pass replaceAll as true); new rows
+        /// (ID 0) get the next free ID.
         /// </summary>
         public void SaveFilingTrackingInfosForCompany(int parentCompanyID, string theirCompanyID, FilingTrackingInfo[] infos, bool replaceAll)
         {
             EFPServiceData data = Load();
-            CompanyTrackingInfos company = FindOrAddCompany(data, parentCompanyID, theirCompanyID);
             int nextID = data.Companies.SelectMany(c => c.Filings).Select(f => f.FilingTrackingID).DefaultIfEmpty(0).Max() + 1;
             foreach (FilingTrackingInfo info in infos.Where(i => i.FilingTrackingID == 0))
                 info.FilingTrackingID = nextID++;
-            company.Filings = (replaceAll ? infos : company.Filings.Where(f => !infos.Any(i => i.FilingTrackingID == f.FilingTrackingID)).Concat(infos)).ToArray();
+            FindOrAddCompany(data, parentCompanyID, theirCompanyID).Filings = infos;
             Store(data);
         }
 
         public void SavePaymentTrackingInfosForCompany(int parentCompanyID, string theirCompanyID, PaymentTrackingInfo[] infos, bool replaceAll)
         {
             EFPServiceData data = Load();
-            CompanyTrackingInfos company = FindOrAddCompany(data, parentCompanyID, theirCompanyID);
             int nextID = data.Companies.SelectMany(c => c.Payments).Select(p => p.PaymentTrackingID).DefaultIfEmpty(0).Max() + 1;
             foreach (PaymentTrackingInfo info in infos.Where(i => i.PaymentTrackingID == 0))
                 info.PaymentTrackingID = nextID++;
-            company.Payments = (replaceAll ? infos : company.Payments.Where(p => !infos.Any(i => i.PaymentTrackingID == p.PaymentTrackingID)).Concat(infos)).ToArray();
+            FindOrAddCompany(data, parentCompanyID, theirCompanyID).Payments = infos;
             Store(data);
         }
 
