@@ -25,7 +25,7 @@ namespace Syvetix.EFP.EFPCommon.EFPWebServiceSpace
     {
         static readonly XmlSerializer serializer = new XmlSerializer(typeof(EFPServiceData));
 
-        public static string DataFilePath
+        static string DataFilePath
         {
             get
             {

@@ -11,7 +11,6 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
     {
         static readonly TimeZoneInfo Eastern = TestAtlas.Eastern;
         static readonly Svc.FilingTrackingInfo[] NoFilings = new Svc.FilingTrackingInfo[0];
-        static readonly Svc.PaymentTrackingInfo[] NoPayments = new Svc.PaymentTrackingInfo[0];
 
         static Svc.FilingTrackingInfo Filing(string type, string jur, DateTime? reportedThrough = null, string status = "Active", bool dirty = true)
         {
