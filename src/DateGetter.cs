@@ -158,7 +158,7 @@ namespace Syvetix.EFP.DeadlineCalculator
 		{
 			do {
 				dt = dt.AddDays(-1);
-			} while (dt.DayOfWeek == DayOfWeek.Saturday || dt.DayOfWeek == DayOfWeek.Sunday || Main.GetHolidaysFor(tj).Contains(dt));
+			} while (dt.DayOfWeek == DayOfWeek.Saturday || dt.DayOfWeek == DayOfWeek.Sunday || Main.GetHolidaysFor(tj).Contains(dt.Date));
 			return dt;
 		}
 		protected DateTime DTGetNextDay(DateTime dt, int day)

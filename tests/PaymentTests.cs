@@ -105,6 +105,16 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
         }
 
         [Fact]
+        public void APullBackThatLandsOnAHolidayGoesToTheBankingDayBeforeIt()
+        {
+            // Due Monday Feb 15 2027, Presidents' Day: moved to Tuesday, then pulled back past the holiday.
+            var deadline = Schedule(Federal, "Monthly", PayrollSources.SyvetixOnlineDatabase,
+                TestPayrollViewer.Row("Withholding", "US", new DateTime(2027, 1, 8), 900)).Single();
+            Assert.Equal(new DateTime(2027, 2, 12, 16, 0, 0), deadline.DueDateUTC);
+            Assert.Contains("adjusted because of a holiday", deadline.underlyingTransactions[0].ExplanationDueDate);
+        }
+
+        [Fact]
         public void StateAndFederalWorkersPickTheirFrequencies()
         {
             // Over $50,000 in the federal lookback: Semi-Weekly; Tuesday's payroll is due Friday.
