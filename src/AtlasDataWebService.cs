@@ -21,6 +21,7 @@ namespace Syvetix.EFP.DeadlineCalculator
         private Dictionary<string, Jurisdictions> _jurisdictionsCache = null;
         private List<EPaymentHoliday> _holidayCache = null;
         private List<TypeJurAndMore> _supportedTypeJurs = null;
+        private PayrollViewer.PayrollSources _supportedTypeJursSource;
 
         private DateTime lastEFilingCacheTime = DateTime.MinValue;
         private DateTime lastEPaymentCacheTime = DateTime.MinValue;
@@ -168,14 +169,15 @@ namespace Syvetix.EFP.DeadlineCalculator
             }
         }
         /// <summary>
-        /// Caches one list regardless of source; a later call with a different source gets the list
-        /// built for the first source.
+        /// Caches the list of the last source asked for; a call with a different source loads that
+        /// source's list.
         /// </summary>
         public List<TypeJurAndMore> GetSupportedTypeJursForPayrollViewerSource(PayrollViewer.PayrollSources source)
         {
-            if (_supportedTypeJurs == null)
+            if (_supportedTypeJurs == null || _supportedTypeJursSource != source)
             {
                 _supportedTypeJurs = EFPWebService.Client.GetSupportedTypeJursForPayrollViewerSourceNew(source.ToString()).Select(s => new TypeJurAndMore(s.Type, s.Jurisdiction, s.Classification, s.FilingOnlyNeededIfPaymentFrequencyIs, s.PaymentFrequency)).ToList();
+                _supportedTypeJursSource = source;
                 lastSupportedTypeJursCacheTime = DateTime.Now;
             }
             return _supportedTypeJurs;

@@ -89,7 +89,8 @@ namespace Syvetix.EFP.DeadlineCalculator
         }
         public override int GetHashCode()
         {
-            return (ToString().GetHashCode());
+            // Built from the fields Equals compares, so equal entries share a hash code.
+            return (string.Format("J:{0} T:{1} D:{2}", Jurisdiction, Type, CheckDate.Ticks).GetHashCode());
         }
         public bool Equals(BasicLiability other)
         {

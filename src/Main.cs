@@ -172,19 +172,22 @@ namespace Syvetix.EFP.DeadlineCalculator {
 
         private static Dictionary<TypeJur, List<DateTime>> cachedHolidays = null;
         public static List<DateTime> GetHolidaysFor(TypeJur tj) {
-            if (cachedHolidays == null)
-                cachedHolidays = new Dictionary<TypeJur, List<DateTime>>();
-            if (!cachedHolidays.ContainsKey(tj)) {
-                // The list for a type/jurisdiction is every Atlas holiday that has no jurisdiction
-                // or matches this one (ignoring case), plus the standard holidays of last, this
-                // and next year. It is cached per type/jurisdiction, so the set of years is fixed
-                // by the first call. Dates can appear twice.
-                cachedHolidays[tj] = (from ph in AtlasUtils.AtlasHolidays where ph.JustForJurisdiction == null || ph.JustForJurisdiction.ToUpper() == tj.Jurisdiction.ToUpper() select ph.HolidayDate).ToList();
-                cachedHolidays[tj].AddRange(GetHolidaysFor(DateTime.Now.Year));
-                cachedHolidays[tj].AddRange(GetHolidaysFor(DateTime.Now.Year - 1));
-                cachedHolidays[tj].AddRange(GetHolidaysFor(DateTime.Now.Year + 1));
+            // The caches are shared by every caller, so they are read and filled under the Main lock.
+            lock (typeof(Main)) {
+                if (cachedHolidays == null)
+                    cachedHolidays = new Dictionary<TypeJur, List<DateTime>>();
+                if (!cachedHolidays.ContainsKey(tj)) {
+                    // The list for a type/jurisdiction is every Atlas holiday that has no jurisdiction
+                    // or matches this one (ignoring case), plus the standard holidays of last, this
+                    // and next year. It is cached per type/jurisdiction, so the set of years is fixed
+                    // by the first call. Dates can appear twice.
+                    cachedHolidays[tj] = (from ph in AtlasUtils.AtlasHolidays where ph.JustForJurisdiction == null || ph.JustForJurisdiction.ToUpper() == tj.Jurisdiction.ToUpper() select ph.HolidayDate).ToList();
+                    cachedHolidays[tj].AddRange(GetHolidaysFor(DateTime.Now.Year));
+                    cachedHolidays[tj].AddRange(GetHolidaysFor(DateTime.Now.Year - 1));
+                    cachedHolidays[tj].AddRange(GetHolidaysFor(DateTime.Now.Year + 1));
+                }
+                return cachedHolidays[tj];
             }
-            return cachedHolidays[tj];
         }
 
         protected bool IsObservedHoliday(DateTime input) {
@@ -201,21 +204,23 @@ namespace Syvetix.EFP.DeadlineCalculator {
         //this link provides solid detail and allows my standard US holidays to be more appropriately handled
         //http://www.superstarhr.net/how-to-set-a-standard-list-of-observed-stat-holidays/
         public static List<DateTime> GetHolidaysFor(int year) {
-            if (!_standardHolidayCache.ContainsKey(year)) {
-                List<DateTime> hs = new List<DateTime>();
-                hs.Add(NearestWeekday(new DateTime(year, 1, 1)));//new years day...
-                hs.Add(DayOccurrence(year, 1, DayOfWeek.Monday, 3));//MLK Jr's birthday...
-                hs.Add(DayOccurrence(year, 2, DayOfWeek.Monday, 3));//Presidents day
-                hs.Add(LastDayOfWeekInMonth(year, 05, DayOfWeek.Monday));//memorial day
-                hs.Add(NearestWeekday(new DateTime(year, 7, 4)));//independance day
-                hs.Add(DayOccurrence(year, 9, DayOfWeek.Monday, 1));//labor day
-                hs.Add(DayOccurrence(year, 10, DayOfWeek.Monday, 2));//columbus day
-                hs.Add(NearestWeekday(new DateTime(year, 11, 11)));//veterans day
-                hs.Add(DayOccurrence(year, 11, DayOfWeek.Thursday, 4));//thanksgiving day
-                hs.Add(NearestWeekday(new DateTime(year, 12, 25)));//xmas
-                _standardHolidayCache[year] = hs;
+            lock (typeof(Main)) {
+                if (!_standardHolidayCache.ContainsKey(year)) {
+                    List<DateTime> hs = new List<DateTime>();
+                    hs.Add(NearestWeekday(new DateTime(year, 1, 1)));//new years day...
+                    hs.Add(DayOccurrence(year, 1, DayOfWeek.Monday, 3));//MLK Jr's birthday...
+                    hs.Add(DayOccurrence(year, 2, DayOfWeek.Monday, 3));//Presidents day
+                    hs.Add(LastDayOfWeekInMonth(year, 05, DayOfWeek.Monday));//memorial day
+                    hs.Add(NearestWeekday(new DateTime(year, 7, 4)));//independance day
+                    hs.Add(DayOccurrence(year, 9, DayOfWeek.Monday, 1));//labor day
+                    hs.Add(DayOccurrence(year, 10, DayOfWeek.Monday, 2));//columbus day
+                    hs.Add(NearestWeekday(new DateTime(year, 11, 11)));//veterans day
+                    hs.Add(DayOccurrence(year, 11, DayOfWeek.Thursday, 4));//thanksgiving day
+                    hs.Add(NearestWeekday(new DateTime(year, 12, 25)));//xmas
+                    _standardHolidayCache[year] = hs;
+                }
+                return _standardHolidayCache[year];
             }
-            return _standardHolidayCache[year];
         }
 
         private static DateTime DayOccurrence(int year, int month, DayOfWeek day, int occurrenceNumber) {
@@ -454,13 +459,15 @@ namespace Syvetix.EFP.DeadlineCalculator {
                 // Rewrites the stored value so the frequency matches the "Annual" spelling.
                 if (pti.CurrentPaymentFrequency == "Annually")//hack, won't be needed over time
                     pti.CurrentPaymentFrequency = "Annual";
+                // A failure stops the pass, as in RecalcFilingDeadlines, so the caller does not
+                // save or show the row's old due data as if it had been recalculated.
                 try
                 {
                     CalculateIndividualPaymentSchedule(payrollViewer, pti, desiredTimeZone);
                 }
-                catch(Exception ex)
+                catch(Exception)
                 {
-                    ex.ToString();
+                    throw;
                 }
             }
         }
@@ -484,8 +491,8 @@ namespace Syvetix.EFP.DeadlineCalculator {
                 // Starts the day after the liability paid-through date, because the transaction
                 // range is inclusive. When no usable paid-through date exists (null, .NET min or
                 // SQL min), it starts from January 1 of last year.
-                DateTime currentPaymentsFrom = (pti.LiabilityPaidThrough.HasValue && pti.LiabilityPaidThrough != DateTime.MinValue && pti.LiabilityPaidThrough != SqlUtils.DateMinValue) ? pti.LiabilityPaidThrough.Value : new DateTime(DateTime.Now.Year - 1, 1, 1);
-                List<PaymentLiabilityTransaction> plts = GetPaymentLiabilityTransactions(payrollViewer, tj, currentPaymentsFrom.AddDays(1), DateTime.Parse("12-12-2099"));
+                DateTime currentPaymentsFrom = (pti.LiabilityPaidThrough.HasValue && pti.LiabilityPaidThrough != DateTime.MinValue && pti.LiabilityPaidThrough != SqlUtils.DateMinValue) ? pti.LiabilityPaidThrough.Value.AddDays(1) : new DateTime(DateTime.Now.Year - 1, 1, 1);
+                List<PaymentLiabilityTransaction> plts = GetPaymentLiabilityTransactions(payrollViewer, tj, currentPaymentsFrom, DateTime.Parse("12-12-2099"));
                 PaymentSchedule pmnts = null;
                 decimal nextDueAmt = (decimal)0;
                 DateTime nextDueDateUTC = DateTime.MaxValue;
@@ -602,14 +609,15 @@ namespace Syvetix.EFP.DeadlineCalculator {
                 FilingWorkerCalculations fwc = null;
                 try {
                     // Reading .Value throws when a recalculated row still has a null period or due
-                    // date. The first failure waits 1.5 seconds and runs the whole pass again with
-                    // retries off, so a second failure throws with a snapshot of the row.
+                    // date. The first failure waits 1.5 seconds and returns the result of the whole
+                    // pass run again with retries off, so a second failure throws with a snapshot
+                    // of the row.
                     fwc = new FilingWorkerCalculations(new TypeJur(fti.Type, fti.Jurisdiction), fti.NextDueReportingPeriodName, fti.NextDueReportingPeriodStart.Value, fti.NextDueReportingPeriodEnd.Value, fti.NextDueDateUTC.Value, fti.CalculatedFilingFrequency);
                 }
                 catch (Exception ex) {
                     if (tryAgain) {
                         System.Threading.Thread.Sleep(1500);
-                        GetUpcomingFilingDeadlinesPerTrackedFiling(forceRefresh, payrollViewer, deadlinTrackerInfo, desiredTimeZone, false);
+                        return GetUpcomingFilingDeadlinesPerTrackedFiling(forceRefresh, payrollViewer, deadlinTrackerInfo, desiredTimeZone, false);
                     }
                     else
                         throw new Exception("The EFP Deadline Calculator was asked to return a collection of all deadlines for Type/Jurisdictions that have a nextduedate in the EFP_FilingTrackingInfo table, but I had some trouble.  Some of the values inside EFP_FilingTrackingInfo that I expect to be filled when there's a due-date were null.  Sounds like some bozos didn't fill in all necessary columns on their new row(s) before they tried to display them.  JSmith has seen this error come up a few times and is adding this logging, it appears to be only with the first filing through the gate.  By the time you look at the workspace, this will be all figured out.  Hopefully this table snapshot will assist you in fixing this problem: <br><br>FTI ID: " + fti.FilingTrackingID + "<br>FTI NextDue Reporting Period Name: " + (fti.NextDueReportingPeriodName ?? "NULL") + "<br>FTI Next Due Reporting Period Start: " + (fti.NextDueReportingPeriodStart.HasValue ? fti.NextDueReportingPeriodStart.Value.ToString() : "NULL!") + "<br>FTI Next Due Reporting Period End: " + (fti.NextDueReportingPeriodEnd.HasValue ? fti.NextDueReportingPeriodEnd.Value.ToString() : "NULL!") + "<br>FTI Next Due Date UTC: " + (fti.NextDueDateUTC.HasValue ? fti.NextDueDateUTC.Value.ToString() : "NULL!") + "<br>FTI Next Due Recorded Date UTC: " + (fti.NextDueRecordedDateUTC.HasValue ? fti.NextDueRecordedDateUTC.Value.ToString() : "NULL!") + "<br>FTI Calculated Filing Frequency: " + (fti.CalculatedFilingFrequency ?? "NULL!"), ex);

@@ -162,7 +162,7 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
 
             var gsc = Main.GetAllSupportedTypeJursForPayrollSource(PayrollSources.GSCDataSource).Single();
             Assert.Equal(new[] { "Withholding", "US-MO", "FileAndPayReturn", "Monthly" }, new[] { gsc.Type, gsc.Jurisdiction, gsc.Classification, gsc.FilingOnlyNeededIfPaymentFrequencyIs });
-            TestAtlas.Use();
+            // The same AtlasDataWebService answers for the other source with that source's list.
             var online = Main.GetAllSupportedTypeJursForPayrollSource(PayrollSources.SyvetixOnlineDatabase);
             Assert.Equal(all, online.Select(tj => tj.ToString()));
             Assert.All(online, tj => Assert.Null(tj.Classification));

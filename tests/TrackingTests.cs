@@ -49,6 +49,20 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
         }
 
         [Fact]
+        public void APaymentRowThatCannotBeRecalculatedStopsTheSave()
+        {
+            int id;
+            // Annual is not an allowed federal frequency, so the payment schedule throws.
+            var tracker = TestAtlas.Company(new[] { Filing("Withholding", "US", new DateTime(2026, 9, 30)) }, new[] { Payment("Withholding", "US", "Annual", new DateTime(2026, 10, 31)) }, out id);
+
+            Assert.Throws<Exception>(() => Main.RecalcAllDeadlines(NovemberFederalPayrolls(), tracker, Eastern, false));
+
+            var saved = new CloudDeadlineTrackerInfo(id, "C" + id);
+            Assert.Equal(new DateTime(2030, 1, 1), saved.FilingTrackingInfos.Single().NextDueDateUTC);
+            Assert.True(saved.PaymentTrackingInfos.Single().IsDirty);
+        }
+
+        [Fact]
         public void OnlyDirtyRowsAreRecalculatedUnlessForced()
         {
             int id;

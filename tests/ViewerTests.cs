@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Syvetix.EFP.DeadlineCalculator.Tests
 {
-    /// <summary>Job 13: CachingPayrollViewer lookups, and the TypeJur key they rest on.</summary>
+    /// <summary>Job 13: CachingPayrollViewer lookups, and the TypeJur and BasicLiability keys they rest on.</summary>
     public class ViewerTests
     {
         static readonly TypeJur Missouri = new TypeJur("Withholding", "US-MO");
@@ -66,6 +66,8 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
             Assert.False(new TypeJur("Withholding", "US") == null);
             var grouped = new Dictionary<TypeJur, int> { { new TypeJur("Withholding", "US"), 1 } };
             Assert.True(grouped.ContainsKey(new TypeJur("Withholding", "US")));
+            // Liabilities are equal on jurisdiction, type and date, whatever their amounts.
+            Assert.Single(new HashSet<BasicLiability> { TestPayrollViewer.Row("Withholding", "US-MO", new DateTime(2026, 4, 3), 40), TestPayrollViewer.Row("Withholding", "US-MO", new DateTime(2026, 4, 3), 60) });
 
             var sorted = new List<TypeJur> { new TypeJur("Withholding", "CA"), new TypeJur("Withholding", "US-AL"), new TypeJur("Withholding", "US"), new TypeJur("Unemployment", "US") };
             sorted.Sort();

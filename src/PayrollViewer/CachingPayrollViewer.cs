@@ -185,10 +185,10 @@ namespace Syvetix.EFP.DeadlineCalculator.PayrollViewer
             if (LiabilityPerTypeJur.ContainsKey(pk))
             {
                 List<BasicLiability> liabilities = LiabilityPerTypeJur[pk];
-                // The probe has wages and amount of -1. Within one TypeJur list it sorts before
-                // any real entry on the same date with non-negative wages, so the search lands on
-                // the first entry on or after starting.
-                BasicLiability minCheckDateBL = new BasicLiability(pk, starting, -1, -1);
+                // The probe has the lowest possible wages and amount. Within one TypeJur list it
+                // sorts before any real entry on the same date, so the search lands on the first
+                // entry on or after starting.
+                BasicLiability minCheckDateBL = new BasicLiability(pk, starting, decimal.MinValue, decimal.MinValue);
                 int liabilityIndex = liabilities.BinarySearch(minCheckDateBL);
                 // A negative result is the complement of the insertion point, which is the first
                 // entry after the probe.
@@ -211,7 +211,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PayrollViewer
             if (LiabilityPerTypeJur.ContainsKey(pk))
             {
                 List<BasicLiability> liabilities = LiabilityPerTypeJur[pk];
-                BasicLiability minCheckDateBL = new BasicLiability(pk, starting, -1, -1);
+                BasicLiability minCheckDateBL = new BasicLiability(pk, starting, decimal.MinValue, decimal.MinValue);
                 int liabilityIndex = liabilities.BinarySearch(minCheckDateBL);
                 if (liabilityIndex < 0)
                     liabilityIndex = ~liabilityIndex;
@@ -232,7 +232,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PayrollViewer
             if (LiabilityPerTypeJur.ContainsKey(pk))
             {
                 List<BasicLiability> liabilities = LiabilityPerTypeJur[pk];
-                BasicLiability minCheckDateBL = new BasicLiability(pk, minimumTransactionDate, -1, -1);
+                BasicLiability minCheckDateBL = new BasicLiability(pk, minimumTransactionDate, decimal.MinValue, decimal.MinValue);
                 int liabilityIndex = liabilities.BinarySearch(minCheckDateBL);
                 if (liabilityIndex < 0)
                     liabilityIndex = ~liabilityIndex;

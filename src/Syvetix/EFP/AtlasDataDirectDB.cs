@@ -341,38 +341,40 @@ namespace Syvetix.EFP
         }
 
         List<TypeJurAndMore> _supportedTypeJurs;
+        PayrollSources _supportedTypeJursSource;
         DateTime lastSupportedTypeJursCacheTime = DateTime.MinValue;
         /// <summary>
-        /// The cache key ignores source: whichever source fills the cache first decides the list
-        /// returned to every caller for the next fifteen minutes. A non-GSC call after a
-        /// GSC call within that window still gets the GSC rows, and the reverse returns an
-        /// empty list.
+        /// The cache holds the list of the last source asked for: a call with another source, or
+        /// more than fifteen minutes after the last load, loads again.
         /// </summary>
         public List<TypeJurAndMore> GetSupportedTypeJursForPayrollViewerSource(PayrollSources source)
         {
-            // Unlike the other caches this check runs outside any lock, so concurrent callers can
-            // each query the database and overwrite the field.
-            if (_supportedTypeJurs == null || (DateTime.Now - lastSupportedTypeJursCacheTime).TotalMinutes > 15)
+            // Like the other caches, the check and the query run inside the type lock.
+            lock (typeof(AtlasDataDirectDB))
             {
-                if (source == PayrollSources.GSCDataSource)
+                if (_supportedTypeJurs == null || _supportedTypeJursSource != source || (DateTime.Now - lastSupportedTypeJursCacheTime).TotalMinutes > 15)
                 {
-                    _supportedTypeJurs = atlasContext.GSCSupportedTJsWithClassifications
-                    .Select(s => new TypeJurAndMore(
-                        s.Type,
-                        s.Jurisdiction,
-                        s.Classification,
-                        s.OnlyNeededIfPaymentFrequencyIs,
-                        null)).ToList();
+                    if (source == PayrollSources.GSCDataSource)
+                    {
+                        _supportedTypeJurs = atlasContext.GSCSupportedTJsWithClassifications
+                        .Select(s => new TypeJurAndMore(
+                            s.Type,
+                            s.Jurisdiction,
+                            s.Classification,
+                            s.OnlyNeededIfPaymentFrequencyIs,
+                            null)).ToList();
+                    }
+                    else
+                    {
+                        // Sources other than GSC get an empty list, which is still cached and
+                        // timestamped like a real result.
+                        _supportedTypeJurs = new List<TypeJurAndMore>();
+                    }
+                    _supportedTypeJursSource = source;
+                    lastSupportedTypeJursCacheTime = DateTime.Now;
                 }
-                else
-                {
-                    // Sources other than GSC get an empty list, which is still cached and
-                    // timestamped like a real result.
-                    _supportedTypeJurs = new List<TypeJurAndMore>();
-                }
-                lastSupportedTypeJursCacheTime = DateTime.Now;
+                return _supportedTypeJurs;
             }
-            return _supportedTypeJurs;
         }
     }
 }
