@@ -74,6 +74,34 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
             var ten99 = Next("1099-MISC", "US", null, new DateTime(2025, 12, 31), false, false);
             Assert.Equal("2026", ten99.ReportingPeriodName);
             Assert.Equal(new DateTime(2027, 3, 31), ten99.FilingDueDateUTC);
+            // A first-time filer, passed as the minimum date, reports the current year.
+            Assert.Equal(DateTime.Now.Year.ToString(), Next("1099-MISC", "US", null, DateTime.MinValue, false, false).ReportingPeriodName);
+        }
+
+        [Fact]
+        public void StateWorkersMoveToTheNextPeriodAndKeepTheirFrequency()
+        {
+            // Canada monthly: reported through May, so June is next.
+            Assert.Equal(new DateTime(2026, 6, 1), Next("T4A", "CA", null, new DateTime(2026, 5, 31), false, false).ReportingPeriodStart);
+
+            // RI quarter-monthly: Mar 16-22 has no liability, so Mar 23-31 is next.
+            var ri = Next("Withholding", "US-RI", "Quarter-Monthly", new DateTime(2026, 3, 15), false, false, TestPayrollViewer.Row("Withholding", "US-RI", new DateTime(2026, 3, 25), 10));
+            Assert.Equal(new DateTime(2026, 3, 23), ri.ReportingPeriodStart);
+            Assert.Equal(new DateTime(2026, 3, 31), ri.ReportingPeriodEnd);
+
+            var miamisburg = Next("Withholding", "US-OH-MiamisburgCity", "Semi-Monthly", new DateTime(2026, 3, 15), false, false, TestPayrollViewer.Row("Withholding", "US-OH-MiamisburgCity", new DateTime(2026, 3, 20), 10));
+            Assert.Equal(new DateTime(2026, 3, 31), miamisburg.ReportingPeriodEnd);
+            Assert.Equal("Semi-Monthly", miamisburg.FilingFrequency);
+            Assert.Equal("Semi-Monthly", miamisburg.ReportingPeriodName);
+
+            // OR annual, due on its Atlas date Feb 29: 2027 has no Feb 29, so the 28th.
+            Assert.Equal(new DateTime(2027, 2, 28), Next("Withholding", "US-OR", "Annual", new DateTime(2025, 12, 31), false, false, TestPayrollViewer.Row("Withholding", "US-OR", new DateTime(2026, 3, 6), 10)).FilingDueDateUTC);
+
+            // A new hire in a jurisdiction with no New Hire filing: nothing is due.
+            var newHire = new TypeJur("New Hire", "US-OR");
+            var viewer = new TestPayrollViewer(PayrollSources.SyvetixOnlineDatabase);
+            viewer.Hires.Add(new DateTime(2026, 6, 1));
+            Assert.Null(FilingWorker.GetFilingWorker(newHire, viewer).GetAdjustedFilingWorkerCalculations(newHire, null, new DateTime(2026, 4, 1), DateTime.MinValue, false, false, false));
         }
     }
 }

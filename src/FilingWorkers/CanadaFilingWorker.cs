@@ -46,9 +46,9 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
             // for monthly or quarterly filings.
             bool workWithDate = atlasInfo.StateDueDate.Value.Day > 1;
             if (atlasInfo.DefaultFrequency.ToUpper() == "MONTHLY") {
-                // Monthly uses the month of the reference date itself, not the month after it.
-                // This differs from the quarterly and annual branches.
-                fwc.ReportingPeriodStart = DTGetFirstDayOfMonth(periodEndDateOfMostRecentFiling);
+                // Like the quarterly and annual branches, the period begins after the reference
+                // date, so a reference date of March 31 gives April.
+                fwc.ReportingPeriodStart = DTGetFirstDayOfNextMonth(periodEndDateOfMostRecentFiling);
                 fwc.ReportingPeriodEnd = DTGetLastDayOfMonth(fwc.ReportingPeriodStart);
                 fwc.FilingDueDateUTC = DTGetLastDayOfNextMonth(fwc.ReportingPeriodEnd);
                 if (workWithDate) {

@@ -34,6 +34,10 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
                     + " Without any information at all from atlas, I can't perform any deadline calcualtions.");
             }
 
+            // With no earlier filing, the period is the current year.
+            if (lastReportedThroughPeriodEnding == DateTime.MinValue)
+                lastReportedThroughPeriodEnding = new DateTime(DateTime.Now.Year - 1, 12, 31);
+
             FilingWorkerCalculations fwc = new FilingWorkerCalculations();
             fwc.TJ = tj;
             fwc.FilingFrequency = atlasInfo.DefaultFrequency;

@@ -375,8 +375,8 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
                     calcs.ReportingPeriodEnd = DTGetLastDayOfSemiMonthlyPeriod(calcs.ReportingPeriodStart);
                     calcs.FilingDueDateUTC = DTAddBankingDays(calcs.ReportingPeriodEnd, 5, tj);
 
-                    calcs.FilingFrequency = "Monthly";
-                    calcs.ReportingPeriodName = "Monthly";
+                    calcs.FilingFrequency = "Semi-Monthly";
+                    calcs.ReportingPeriodName = "Semi-Monthly";
                     break;
 
                 default:

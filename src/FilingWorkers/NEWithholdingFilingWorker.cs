@@ -72,6 +72,10 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
 
                     break;
 
+                // Any other frequency yields no filing.
+                default:
+                    return null;
+
             }
 
             return workerCalcs;

@@ -15,8 +15,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
         {
             foreach (string type in typesSupported)
             {
-                // The type match is case-insensitive here, but the check below compares
-                // case-sensitively, so "NEW HIRE" passes this test and then throws.
+                // The type match is case-insensitive here and in the check below.
                 if (type.ToUpper() == tj.Type.ToUpper())
                     return true;
             }
@@ -32,11 +31,13 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
 
             FilingWorkerCalculations ret = new FilingWorkerCalculations();
 
-            if (tj.Type != "New Hire")
+            if (tj.Type.ToUpper() != "NEW HIRE")
                 throw new Exception("New Hire filing worker trying to calculate information for not-new hire! Type given: " + tj.Type);
 
             //The unit of time / deadline will change from state to state, so let's query atlas quickly to get the default frequency.
             EFiling mdf = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
+            if (mdf == null)
+                return null;
 
             DateTime firstNewHireDate = payrollViewer.GetDateOfFirstNewHireAfterLastReportingDate(reportingDateOfMostRecentFiling);
 

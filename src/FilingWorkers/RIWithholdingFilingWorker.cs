@@ -126,10 +126,11 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
                         result.ReportingPeriodStart = periodEndDateOfMostRecentFiling.DTGetNextDayInDays(new int[] { 1, 8, 16, 23 }, false);
                         result.ReportingPeriodEnd = periodEndDateOfMostRecentFiling.DTGetNextDayInDays(new int[] { 7, 15, 22, DateTime.DaysInMonth(result.ReportingPeriodStart.Year, result.ReportingPeriodStart.Month) }, false);
 
+                        // A period with no liability is passed over for the one after it.
                         if (payrollViewer.GetPaymentLiability(new TypeJur(Types.Withholding.Name, tj.Jurisdiction), periodEndDateOfMostRecentFiling.AddDays(1), result.ReportingPeriodEnd) <= 0)
-                            result.ReportingPeriodStart = periodEndDateOfMostRecentFiling.DTGetNextDayInDays(new int[] { 1, 8, 16, 23 }, false);
+                            result.ReportingPeriodStart = result.ReportingPeriodEnd.DTGetNextDayInDays(new int[] { 1, 8, 16, 23 }, false);
 
-                        result.ReportingPeriodEnd = periodEndDateOfMostRecentFiling.DTGetNextDayInDays(new int[] { 7, 15, 22, DateTime.DaysInMonth(result.ReportingPeriodStart.Year, result.ReportingPeriodStart.Month) }, false);
+                        result.ReportingPeriodEnd = result.ReportingPeriodStart.DTGetNextDayInDays(new int[] { 7, 15, 22, DateTime.DaysInMonth(result.ReportingPeriodStart.Year, result.ReportingPeriodStart.Month) }, false);
                         // Due three banking days after the period end, counted with the calendar
                         // for this type and jurisdiction.
                         result.FilingDueDateUTC = result.ReportingPeriodEnd.DTAddBankingDays(3, result.TJ);

@@ -133,8 +133,8 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
                     if (hasCustomDueDate)
                     {
                         // The custom annual date uses the atlas month and day in the year after
-                        // the period.
-                        result.FilingDueDateUTC = new DateTime(result.ReportingPeriodEnd.Year + 1, atlasInfo.StateDueDate.Value.Month, atlasInfo.StateDueDate.Value.Day);
+                        // the period, capped at that month's length.
+                        result.FilingDueDateUTC = new DateTime(result.ReportingPeriodEnd.Year + 1, atlasInfo.StateDueDate.Value.Month, Math.Min(atlasInfo.StateDueDate.Value.Day, DateTime.DaysInMonth(result.ReportingPeriodEnd.Year + 1, atlasInfo.StateDueDate.Value.Month)));
                     }
 
                     result.ReportingPeriodName = result.ReportingPeriodEnd.Year.ToString();

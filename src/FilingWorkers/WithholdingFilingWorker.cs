@@ -143,7 +143,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
                 // after the period.
                 if (atlasInfo.StateDueDate.Value.DayOfYear != 1) //The rule is only followed if the date is set on the atlas filing AND it is set to a value other than 1/1
                 {
-                    if (atlasInfo.StateDueDate.Value.Day <= DateTime.DaysInMonth(result.FilingDueDateUTC.Year, result.FilingDueDateUTC.Month))
+                    if (atlasInfo.StateDueDate.Value.Day <= DateTime.DaysInMonth(result.ReportingPeriodEnd.Year + 1, atlasInfo.StateDueDate.Value.Month))
                         result.FilingDueDateUTC = new DateTime(result.ReportingPeriodEnd.Year + 1, atlasInfo.StateDueDate.Value.Month, atlasInfo.StateDueDate.Value.Day);
                     else
                         result.FilingDueDateUTC = new DateTime(result.ReportingPeriodEnd.Year + 1, atlasInfo.StateDueDate.Value.Month, DateTime.DaysInMonth(result.ReportingPeriodEnd.Year + 1, atlasInfo.StateDueDate.Value.Month));
