@@ -24,15 +24,13 @@ namespace Syvetix.EFP.DeadlineCalculator
         private static List<PaymentWorker> allPaymentWorkers = null;
 
         /// <summary>
-        /// Set by GetPaymentWorkerBase each time this worker is handed out, so it reflects the
-        /// type/jur of the most recent request.
+        /// Set by GetPaymentWorkerBase on the instance it hands out, for the type/jur requested.
         /// </summary>
         protected EPayment paymentInformation;
         protected Dictionary<string, EPaymentFrequency> epay_PaymentFrequencies;
         /// <summary>
-        /// Overwritten on every GetPaymentWorkerBase call because the worker instances are shared;
-        /// callers using one worker at once from different threads see whichever viewer was
-        /// assigned last.
+        /// Each GetPaymentWorkerBase call hands out a new instance, so every caller keeps its own
+        /// viewer.
         /// </summary>
         protected IPayrollViewer payrollViewer;
 
@@ -104,12 +102,13 @@ namespace Syvetix.EFP.DeadlineCalculator
             {
                 if (worker.SupportsTJ(TJ))
                 {
-                    // These three assignments mutate the shared instance, so the state belongs to
-                    // the latest caller rather than to a private copy.
-                    worker.payrollViewer = payrollViewer;
-                    worker.paymentInformation = Main.GetAtlasPaymentInformationFor(TJ);
-                    worker.epay_PaymentFrequencies = Main.GetPaymentFrequency(TJ);
-                    return (PaymentWorker)worker;
+                    // The listed instance only picks the type; the caller gets a new instance of
+                    // it, so another caller's viewer and settings cannot overwrite its own.
+                    PaymentWorker callersWorker = (PaymentWorker)Activator.CreateInstance(worker.GetType());
+                    callersWorker.payrollViewer = payrollViewer;
+                    callersWorker.paymentInformation = Main.GetAtlasPaymentInformationFor(TJ);
+                    callersWorker.epay_PaymentFrequencies = Main.GetPaymentFrequency(TJ);
+                    return callersWorker;
                 }
             }
             // No registered worker supports this type/jur; callers get null rather than an
@@ -865,7 +864,7 @@ namespace Syvetix.EFP.DeadlineCalculator
         /// Used to calculate the average quarterly withholding over the last four quarters.
         /// 
         /// It counts back up to four quarters from the start of the current quarter, finds all liabilities
-        /// from there through the end of the current quarter, and divides that sum by the number of quarters counted.
+        /// from there up to the start of the current quarter, and divides that sum by the number of quarters counted.
         /// 
         /// In the event that you don't have four quarters, it will count how many quarters you have through counting back,
         /// and then divide by that number (thereby finding the average liability over those quarters).
@@ -877,7 +876,6 @@ namespace Syvetix.EFP.DeadlineCalculator
         {
             //Working variables
             DateTime currentQuarterStart = DTGetFirstDayOfQuarter(transaction);
-            DateTime currentQuarterEnd = DTGetLastDayOfQuarter(transaction);
             int numberOfQuartersWithDataInThem = 0;
             const int maxQuaters = 4;
 
@@ -897,11 +895,9 @@ namespace Syvetix.EFP.DeadlineCalculator
                 return 0;
             }
 
-            // The sum runs from the rewound start through the end of the current quarter, so it
-            // spans count+1 quarters including the current partial one, but divides by count
-            // alone. For example, 2 quarters counted means roughly 3 quarters of data divided by
-            // 2.
-            decimal allLiabilities = (decimal)payrollViewer.GetPaymentLiability(TJ, currentQuarterStart, currentQuarterEnd);
+            // The sum covers the counted quarters only, from the rewound start to the day before
+            // the current quarter begins, so it is divided by the same count.
+            decimal allLiabilities = (decimal)payrollViewer.GetPaymentLiability(TJ, currentQuarterStart, DTGetFirstDayOfQuarter(transaction).AddDays(-1));
 
             decimal avgLiability = allLiabilities / numberOfQuartersWithDataInThem;
 
@@ -948,8 +944,9 @@ namespace Syvetix.EFP.DeadlineCalculator
             }
 
 
-            //The maximum we've recorded in the last 12 months
+            //The maximum we've recorded in the last 12 months, and the quarter it was in
             decimal MaxLiability = new decimal(0);
+            DateTime maxQuarterStart = CurQuarterStart;
 
             //Working variables
             DateTime StartMonth = DateTime.Now;
@@ -967,6 +964,7 @@ namespace Syvetix.EFP.DeadlineCalculator
                 if (workerLiability > MaxLiability)
                 {
                     MaxLiability = workerLiability;
+                    maxQuarterStart = CurQuarterStart;
                 }
 
                 CurQuarterStart = CurQuarterStart.AddMonths(3);
@@ -975,9 +973,8 @@ namespace Syvetix.EFP.DeadlineCalculator
                 EndMonth = EndMonth.AddDays(-1);
             }
 
-            // The dates shown are from the quarter after the loop ended, not the quarter holding
-            // the maximum.
-            explanationString = @"Over the past 12 months, the most liability you're accrued in any given quarter was " + MaxLiability.ToString("c") + " (" + CurQuarterStart.ToShortDateString() + " - " + EndMonth.ToShortDateString() + ").";
+            // The dates shown are those of the quarter holding the maximum.
+            explanationString = @"Over the past 12 months, the most liability you're accrued in any given quarter was " + MaxLiability.ToString("c") + " (" + maxQuarterStart.ToShortDateString() + " - " + maxQuarterStart.AddMonths(3).AddDays(-1).ToShortDateString() + ").";
             return MaxLiability;
         }
 
@@ -1221,7 +1218,7 @@ namespace Syvetix.EFP.DeadlineCalculator
         public static void ReflectLoadPaymentWorkers()
         {
             // Replaced before filling, so it must run only under the lock in GetPaymentWorkerBase.
-            // A second call would discard the existing workers and any state set on them.
+            // A second call would replace the existing workers.
             allPaymentWorkers = new List<PaymentWorker>();
             //Find every type in this assembly that extends PaymentWorker
             foreach (Type type in Assembly.GetExecutingAssembly().GetTypes())

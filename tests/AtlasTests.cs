@@ -131,7 +131,7 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
             Assert.Throws<KeyNotFoundException>(() => Main.GetEPaymentFrequencyInformationFor(federal, "Annual"));
             Assert.Equal(new[] { "Semi-Weekly", "Monthly", "Quarterly" }, Main.GetAllowedPaymentFrequenciesFor("Withholding", "US-OR"));
             Assert.Empty(Main.GetAllowedPaymentFrequenciesFor("Withholding", "US-MO"));
-            Assert.Equal(new[] { "US", "US-OR", "US-ME" }, Main.GetSupportedJurisdictionsForPaymentType("Withholding"));
+            Assert.Equal(new[] { "US", "US-OR", "US-ME", "US-OH-MadeiraCity" }, Main.GetSupportedJurisdictionsForPaymentType("Withholding"));
         }
 
         [Fact]
@@ -156,7 +156,7 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
         public void SupportedTypeJurisdictionLists()
         {
             var all = Main.GetAllSupportedTypeJurs.Select(tj => tj.ToString()).ToList();
-            Assert.Equal(new[] { "US Withholding", "MO Withholding", "MO Annual Withholding", "OR Withholding", "OR Unemployment", "RI Withholding", "US 1099-MISC", "CA T4", "CA T4A", "US-OH-MiamisburgCity Withholding", "ME Withholding" }, all);
+            Assert.Equal(new[] { "US Withholding", "MO Withholding", "MO Annual Withholding", "OR Withholding", "OR Unemployment", "RI Withholding", "US 1099-MISC", "CA T4", "CA T4A", "US-OH-MiamisburgCity Withholding", "ME Withholding", "US-OH-MadeiraCity Withholding" }, all);
             Assert.Contains(new TypeJur("New Hire", "US-MO"), Main.GetAllSupportedTypeJursADP);
             Assert.Equal(all.Count + 1, Main.GetAllSupportedTypeJursADP.Count);
 

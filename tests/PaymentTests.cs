@@ -90,6 +90,12 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
             Assert.Equal("12/15/2026", first.DueDateString);
             Assert.Contains("when you set up the Syvetix Center", first.underlyingTransactions[0].ExplanationFrequency);
             Assert.DoesNotContain("You must submit payment to Syvetix", first.underlyingTransactions[0].ExplanationDueDate);
+
+            // Each caller's worker keeps its own viewer when another caller asks for one.
+            var online = new TestPayrollViewer(PayrollSources.SyvetixOnlineDatabase, November);
+            var worker = PaymentWorker.GetPaymentWorker(Federal, online);
+            PaymentWorker.GetPaymentWorker(Federal, new TestPayrollViewer(PayrollSources.GSCDataSource, November));
+            Assert.Equal(PayrollSources.SyvetixOnlineDatabase, worker.CreatePaymentSchedule(Main.GetPaymentLiabilityTransactions(online, Federal), null, Federal, TestAtlas.Eastern)[0].PayrollSource);
         }
 
         [Fact]
@@ -112,6 +118,49 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
                 TestPayrollViewer.Row("Withholding", "US", new DateTime(2027, 1, 8), 900)).Single();
             Assert.Equal(new DateTime(2027, 2, 12, 16, 0, 0), deadline.DueDateUTC);
             Assert.Contains("adjusted because of a holiday", deadline.underlyingTransactions[0].ExplanationDueDate);
+        }
+
+        static TaxWithheldTransaction Due(string jurisdiction, string frequency, DateTime checkDate)
+        {
+            return Schedule(new TypeJur("Withholding", jurisdiction), frequency, PayrollSources.GSCDataSource, TestPayrollViewer.Row("Withholding", jurisdiction, checkDate, 100)).Single().underlyingTransactions.Single();
+        }
+
+        [Fact]
+        public void StateAndLocalWorkersDueDatesAndPeriods()
+        {
+            // Due dates at 11 AM Eastern; these frequencies move nothing for weekends or holidays.
+            Assert.Equal(new DateTime(2026, 11, 9, 16, 0, 0), Due("US-RI", "Daily", new DateTime(2026, 11, 6)).DueDate); // Friday: the next banking day
+            var kentucky = Due("US-KY", "Twice-Monthly", new DateTime(2027, 1, 8));
+            Assert.Equal(new DateTime(2027, 1, 31), kentucky.ReportingPeriodEndDate); // January is one period
+            Assert.Equal(new DateTime(2027, 2, 10, 16, 0, 0), kentucky.DueDate);
+            Assert.Equal(new DateTime(2027, 1, 15, 16, 0, 0), Due("US-OH-GermantownCity", "Quarterly", new DateTime(2026, 10, 9)).DueDate);
+            Assert.Equal(new DateTime(2027, 2, 28, 16, 0, 0), Due("US-OH-XeniaCity", null, new DateTime(2027, 1, 8)).DueDate);
+            var stLouis = Due("US-MO-St.Louis", "Quarter-Monthly", new DateTime(2026, 11, 10));
+            Assert.Equal(new DateTime(2026, 11, 8), stLouis.ReportingPeriodStartDate);
+            Assert.Equal(new DateTime(2026, 11, 18, 16, 0, 0), stLouis.DueDate);
+            // A week from Saturday Dec 26 to Friday Jan 1 is cut at January 1.
+            Assert.Equal(new DateTime(2027, 1, 1), Due("US-CO", "Weekly", new DateTime(2027, 1, 1)).ReportingPeriodStartDate);
+        }
+
+        [Fact]
+        public void StateAndLocalWorkersPickTheirFrequencies()
+        {
+            // Arkansas: a liability from when the company was under a year old stays Monthly.
+            var arkansas = new TypeJur("Withholding", "US-AR");
+            var viewer = new TestPayrollViewer(PayrollSources.GSCDataSource, TestPayrollViewer.Row("Withholding", "US-AR", new DateTime(2025, 3, 6), 50), TestPayrollViewer.Row("Withholding", "US-AR", new DateTime(2025, 6, 5), 50));
+            var schedule = PaymentWorker.GetPaymentWorker(arkansas, viewer).CreatePaymentSchedule(Main.GetPaymentLiabilityTransactions(viewer, arkansas), null, arkansas, TestAtlas.Eastern);
+            Assert.Equal("Monthly", schedule.SelectMany(d => d.underlyingTransactions).Single(t => t.TransactionDate == new DateTime(2025, 6, 5)).Frequency);
+
+            // Arizona: $1,200 in each of the last four quarters averages $1,200, whatever the current quarter holds.
+            var arizona = Schedule(new TypeJur("Withholding", "US-AZ"), null, PayrollSources.GSCDataSource,
+                new[] { new DateTime(2025, 10, 10), new DateTime(2026, 1, 9), new DateTime(2026, 4, 10), new DateTime(2026, 7, 10) }.Select(d => TestPayrollViewer.Row("Withholding", "US-AZ", d, 1200))
+                .Concat(new[] { TestPayrollViewer.Row("Withholding", "US-AZ", new DateTime(2026, 11, 6), 1500) }).ToArray());
+            var november = arizona.SelectMany(d => d.underlyingTransactions).Single(t => t.TransactionDate == new DateTime(2026, 11, 6));
+            Assert.Equal("Quarterly", november.Frequency);
+            Assert.Contains("You have withheld an average of $1,200.00 per quarter", november.ExplanationFrequency);
+
+            // Madeira has its own worker: monthly by default.
+            Assert.Equal("Monthly", Due("US-OH-MadeiraCity", null, new DateTime(2026, 11, 6)).Frequency);
         }
 
         [Fact]

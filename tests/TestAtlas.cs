@@ -21,6 +21,7 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
         public static readonly TimeZoneInfo Eastern = TimeZoneInfo.FindSystemTimeZoneById("Eastern Standard Time");
         static readonly string file = Path.Combine(Path.GetTempPath(), "efp-service-" + Guid.NewGuid() + ".xml");
         static int nextCompany = 1;
+        static readonly string[] StateWorkerJurisdictions = { "US-AR", "US-AZ", "US-CO", "US-KY", "US-RI", "US-MO-St.Louis", "US-OH-GermantownCity", "US-OH-MadeiraCity", "US-OH-XeniaCity" };
 
         static TestAtlas()
         {
@@ -43,13 +44,16 @@ namespace Syvetix.EFP.DeadlineCalculator.Tests
                     Filing(11, "T4A", "CA", "T4A Summary", "Monthly", null),
                     Filing(12, "Withholding", "US-OH-MiamisburgCity", "Miamisburg W-1", "Monthly", null),
                 },
-                Payments = new[] { Payment(1, "Withholding", "US", "Federal Withholding (941)", "IRS"), Payment(2, "Withholding", "US-OR", "Oregon Withholding", "Oregon Department of Revenue"), Payment(3, "Withholding", "US-ME", "Maine Withholding", "Maine Revenue Services") },
+                Payments = new[] { Payment(1, "Withholding", "US", "Federal Withholding (941)", "IRS"), Payment(2, "Withholding", "US-OR", "Oregon Withholding", "Oregon Department of Revenue"), Payment(3, "Withholding", "US-ME", "Maine Withholding", "Maine Revenue Services"), Payment(4, "Withholding", "US-OH-MadeiraCity", "Madeira Withholding", "Madeira") },
                 PaymentFrequencies = new[] { "US", "US-OR", "US-ME" }.SelectMany(j => new[] { "Semi-Weekly", "Monthly", "Quarterly" }.Select(f => new PaymentFrequencyInfo
                 {
                     Type = "Withholding", Jurisdiction = j, Frequency = f, EPayAllowed = true, ACHAllowed = true,
                     DueHolidayAdjustment = "Next", DueSaturdayAdjustment = j == "US-ME" ? null : "Next", DueSundayAdjustment = "Next",
                     VoucherName = j == "US" && f == "Monthly" ? "941-V" : null
-                })).ToArray(),
+                })).Concat(StateWorkerJurisdictions.SelectMany(j => new[] { "Daily", "Weekly", "Semi-Weekly", "Twice-Monthly", "Quarter-Monthly", "Monthly", "Quarterly", "Annual" }.Select(f => new PaymentFrequencyInfo
+                {
+                    Type = "Withholding", Jurisdiction = j, Frequency = f, EPayAllowed = true // no weekend or holiday moves: the worker's own date stands
+                }))).ToArray(),
                 Agencies = new[] { new AgencyInfo { Agency = "IRS", Jurisdiction = "US", Phone = "800-829-4933" }, new AgencyInfo { Agency = "Missouri Department of Revenue", Jurisdiction = "US-MO", AccountNumberRequired = true } },
                 Holidays = new[] { new HolidayInfo { HolidayDate = new DateTime(2026, 6, 19), HolidayName = "Missouri only", JustForJurisdiction = "us-mo" }, new HolidayInfo { HolidayDate = new DateTime(2026, 12, 24), HolidayName = "Christmas Eve" } },
                 SupportedTypeJurs = new[]

@@ -20,8 +20,8 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
         protected abstract FilingWorkerCalculations GetFilingWorkerCalculations(TypeJur tj, string frequencyOfPaymentAssociatedWithThisFiling, DateTime lastReportedThroughPeriodEnding, DateTime lastCheckDate);
         
         /// <summary>
-        /// Workers are shared singletons, so setting payrollViewer on one affects every caller that
-        /// holds it. The lazy load has no locking.
+        /// Each call hands out a new instance of the worker that supports tj, so every caller keeps
+        /// its own payrollViewer. The lazy load has no locking.
         /// </summary>
         public static FilingWorker GetFilingWorker(TypeJur tj, Syvetix.EFP.DeadlineCalculator.PayrollViewer.IPayrollViewer payrollViewer)
         {
@@ -30,8 +30,9 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
             }
             foreach (FilingWorker fw in allFilingWorkers) {
                 if (fw.SupportsTJ(tj)) {
-                    fw.payrollViewer = payrollViewer;
-                    return fw;
+                    FilingWorker callersWorker = (FilingWorker)Activator.CreateInstance(fw.GetType());
+                    callersWorker.payrollViewer = payrollViewer;
+                    return callersWorker;
                 }
             }
             // Returns null when no worker supports tj. Callers must check for this.

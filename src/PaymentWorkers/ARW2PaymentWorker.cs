@@ -19,10 +19,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             decimal last12MoLiability;
             // Only the first accrual date is used. dtLastPayment is filled but not read.
             GetTimesThisLiabilityWasAccrued(liability.TJ, out dtFirstPayment, out dtLastPayment);
-            // The one-year age is measured from the current clock, not from the transaction date.
-            // Recomputing an old transaction can therefore give a different result than it did at
-            // the time.
-            if (dtFirstPayment > DateTime.Now.AddYears(-1))
+            // The one-year age is measured back from the transaction date, so recomputing an old
+            // transaction gives the result it had at the time.
+            if (dtFirstPayment > liability.TransactionDate.AddYears(-1))
             {
                 liability.ExplanationFrequency = "All companies that are newly registered with Arkansas are classified as \"Monthly Filers\".  You will not be eligible for a less frequent payment schedule until you have been withholding Arkansas income tax for at least a year.";
                 liability.Frequency = "Monthly";

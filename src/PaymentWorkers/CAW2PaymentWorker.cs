@@ -191,9 +191,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
                 liabilityTransaction.ReportingPeriodEndDate = practicalTransactionDate;
 
                 // When the week spans a month boundary, it is cut at the month edge on the side
-                // where the transaction falls. Weeks crossing a year boundary are already cut at
-                // Dec 31, so the Month comparison never has to handle Dec to Jan.
-                if (liabilityTransaction.ReportingPeriodStartDate.Month < liabilityTransaction.ReportingPeriodEndDate.Month)
+                // where the transaction falls. A week that starts in December and ends in January
+                // is cut at January 1.
+                if (liabilityTransaction.ReportingPeriodStartDate.Month != liabilityTransaction.ReportingPeriodEndDate.Month)
                     if (liabilityTransaction.TransactionDate.Month == liabilityTransaction.ReportingPeriodStartDate.Month)
                         liabilityTransaction.ReportingPeriodEndDate =
                                 DTGetLastDayOfMonth(liabilityTransaction.ReportingPeriodStartDate);

@@ -18,8 +18,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             decimal lastCalenderYearLiability =
                 GetLastCalendarYearLiability(liability.TransactionDate, liability.TJ);
 
-            // Boundaries are mixed: 200 and 1,200 are inclusive, 8,000 falls into Semi-Monthly,
-            // and 100,000 stays Semi-Monthly.
+            // Each upper bound is inclusive: 200, 1,200, 8,000 and 100,000 stay in the lower tier.
             if (lastCalenderYearLiability <= 200)
             {
                 liability.ExplanationFrequency = "If the preceding year's withholding is $200.00 or less, you are an Annual payer.";
@@ -30,7 +29,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
                 liability.ExplanationFrequency = "If the preceding year's withholding is between $200.01 and 1,200.00, you are a Quarterly payer.";
                 liability.Frequency = "Quarterly";
             }
-            else if (lastCalenderYearLiability < 8000 )
+            else if (lastCalenderYearLiability <= 8000 )
             {
                 liability.ExplanationFrequency = "If the preceding year's withholding is between $1,200.01 and 8,000.00, you are a Monthly payer.";
                 liability.Frequency = "Monthly";

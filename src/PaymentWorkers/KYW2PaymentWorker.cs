@@ -118,8 +118,11 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
                             "Payment is due on February 10th.  Liabilities accrued in December are not due until January 31st.";
 
                         FillWithSemiMonthlyReportingPeriodDates(liabilityTransaction);
-                        // Due 10 calendar days after the half-month period ends, e.g. a period
-                        // ending the 15th is due the 25th.
+                        // January is one period, the 1st through the 31st, due February 10th.
+                        if (liabilityTransaction.TransactionDate.Month == 1)
+                            FillWithMonthlyReportingPeriodDates(liabilityTransaction);
+                        // Due 10 calendar days after the period ends, e.g. a period ending the
+                        // 15th is due the 25th.
                         liabilityTransaction.DueDate = liabilityTransaction.ReportingPeriodEndDate.AddDays(10);
 
                         // December's second half moves to the last day of the following month

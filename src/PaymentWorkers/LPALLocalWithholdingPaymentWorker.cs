@@ -302,10 +302,10 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             }
             else if (liability.Frequency == "Quarter-Monthly")
             {
-                // Quarter-monthly here takes the quarterly reporting period, so the due date is
-                // three days after the quarter end. For example, a quarter ending 30 June gives 3
-                // July.
-                FillWithQuarterlyReportingPeriodDates(liability);
+                // Quarter-monthly periods are days 1-7, 8-15, 16-22 and 23 to the month's end, and
+                // each is due three days after it ends. For example, 10 June is due 18 June.
+                liability.ReportingPeriodStartDate = DTGetPreviousDayInDays(liability.TransactionDate, new int[] { 1, 8, 16, 23 }, true);
+                liability.ReportingPeriodEndDate = DTGetNextDayInDays(liability.TransactionDate, new int[] { 7, 15, 22, DateTime.DaysInMonth(liability.TransactionDate.Year, liability.TransactionDate.Month) }, true);
                 liability.ExplanationDueDate = "St. Louis quarter-montly withholding payments are due 3 days after the end of the period.";
                 liability.DueDate = liability.ReportingPeriodEndDate.AddDays(3);
                 return true;
@@ -605,20 +605,14 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             if (liability.Frequency == "Quarterly")
             {
                 FillWithQuarterlyReportingPeriodDates(liability);
-                // The due date is day 30 of the month after the period end. That holds for every
-                // quarter end, since the following months April, July, October and January all
-                // have at least 30 days.
-                liability.DueDate = DTGetDayOfNextMonth(liability.ReportingPeriodEndDate, 30);
+                liability.DueDate = DTGetLastDayOfNextMonth(liability.ReportingPeriodEndDate);
                 liability.ExplanationDueDate = "Xenia quarterly withholding payments are always due the last day of the month following the quarter.";
                 return true;
             }
             else if (liability.Frequency == "Monthly")
             {
                 FillWithMonthlyReportingPeriodDates(liability);
-                // Monthly periods also use day 30 of the next month. This does not match the
-                // explanation text when the next month has 31 days or is February, and how
-                // DTGetDayOfNextMonth handles day 30 in February depends on that helper.
-                liability.DueDate = DTGetDayOfNextMonth(liability.ReportingPeriodEndDate, 30);
+                liability.DueDate = DTGetLastDayOfNextMonth(liability.ReportingPeriodEndDate);
                 liability.ExplanationDueDate = "Xenia monthly payments are always due the last day of the next month.";
                 return true;
             }
@@ -852,9 +846,8 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
         {
             if (liability.Frequency == "Quarterly")
             {
-                // Quarterly liabilities use the 15th of the month after TransactionDate, the same
-                // calculation as the monthly branch.
-                liability.DueDate = DTGetDayOfNextMonth(liability.TransactionDate, 15);
+                // Quarterly liabilities are due the 15th of the month after the quarter ends.
+                liability.DueDate = DTGetDayOfNextMonth(DTGetLastDayOfQuarter(liability.TransactionDate), 15);
                 liability.ExplanationDueDate = "Germantown quarterly withholding payments are always due the 15th day of the month following the quarter.";
                 FillWithQuarterlyReportingPeriodDates(liability);
                 return true;

@@ -53,9 +53,8 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             switch (liabilityTransaction.Frequency)
             {
                 case "Annual":
-                    // The balance threshold uses strict less-than. A balance of exactly $500 falls
-                    // to the monthly branch, although its explanation text says "above $500".
-                    if (liabilityTransaction.Balance < 500)
+                    // A balance of exactly $500 is not yet over $500, so it stays annual.
+                    if (liabilityTransaction.Balance <= 500)
                     {
                         liabilityTransaction.ExplanationDueDate = "Since you are an annual payer and your balance is not yet over $500, you do not need to remit this amount until February 28th of the following calendar year.";
                         liabilityTransaction.DueDate = new DateTime(liabilityTransaction.TransactionDate.Year + 1, 2, 28);

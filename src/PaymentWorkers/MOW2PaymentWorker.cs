@@ -44,11 +44,12 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             {
                 DateTime mnthEnd = liabilityTransactionDateAt1stDayOfMonth;
                 liabilityTransactionDateAt1stDayOfMonth = liabilityTransactionDateAt1stDayOfMonth.AddMonths(-1);
-                // Each window runs from the first of a month to the first of the next month.
-                decimal val = (decimal)payrollViewer.GetPaymentLiability(liabilityTransaction.TJ, liabilityTransactionDateAt1stDayOfMonth, mnthEnd);
-                // Strictly greater than $9,000 or $500, so a month of exactly $9,000 is not
-                // counted. A month over $9,000 also counts toward the $500 tally.
-                if (val > 9000M)
+                // Each window runs from the first of a month to its last day; the range is
+                // inclusive, so a payroll on the 1st counts in its own month only.
+                decimal val = (decimal)payrollViewer.GetPaymentLiability(liabilityTransaction.TJ, liabilityTransactionDateAt1stDayOfMonth, mnthEnd.AddDays(-1));
+                // $9,000 or more, or more than $500. A month of $9,000 or more also counts toward
+                // the $500 tally.
+                if (val >= 9000M)
                 {
                     numOver9000++;
                     msg9000 += "You had " + val.ToString("c") + " of tax liability across " + liabilityTransactionDateAt1stDayOfMonth.ToString("MM/yyyy") + ".  ";

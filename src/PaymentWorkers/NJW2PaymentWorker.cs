@@ -18,9 +18,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
         public override void DetermineFrequencyForLiability(TaxWithheldTransaction liability)
         {
             decimal lastCalYearLiability = GetLastCalendarYearLiability(liability.TransactionDate, liability.TJ);
-            // More than $10,000 last calendar year puts every liability this year on the Weekly
+            // $10,000 or more last calendar year puts every liability this year on the Weekly
             // schedule.
-            if (lastCalYearLiability > 10000)
+            if (lastCalYearLiability >= 10000)
             {
                 liability.ExplanationFrequency = "You withheld " + lastCalYearLiability.ToString("c") + " of tax liability last year.  Employers required to withhold $10,000 or more during the last calendar year is a Weekly payer.";
                 liability.Frequency = "Weekly";

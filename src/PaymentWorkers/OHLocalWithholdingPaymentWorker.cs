@@ -16,7 +16,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
 		/// add any new city-specific Ohio worker's jurisdiction to this list.
 		/// </summary>
 		List<string> nonStandardOHLocals = new List<string> { "US-OH-BlueAshCity", "US-OH-CincinnatiCity",
-			"US-OH-MarysvilleCity", "US-OH-St.BernardCity", "US-OH-MasonCity", "US-OH-ColumbusCollection" };
+			"US-OH-MarysvilleCity", "US-OH-St.BernardCity", "US-OH-MasonCity", "US-OH-ColumbusCollection", "US-OH-ClydeCity",
+			"US-OH-FranklinCity", "US-OH-GermantownCity", "US-OH-MadeiraCity", "US-OH-MiamisburgCity", "US-OH-MiddletownCity",
+			"US-OH-MonroeCity", "US-OH-MoraineCity", "US-OH-SpringboroCity", "US-OH-XeniaCity" };
 
 
 		#region PaymentWorker Implementations

@@ -21,14 +21,13 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
 
             if (lookbackPeriodPayment < 2000)
             {
-                // This assignment, and the Monthly one, replace the opening sentence with the
-                // lookback amount; only the last branch appends to it.
-                liability.ExplanationFrequency = "If during the lookback period, less than $2,000 was withheld, you are a Quarterly payer.";
+                // Each branch appends its rule to the opening sentence with the lookback amount.
+                liability.ExplanationFrequency += "  If during the lookback period, less than $2,000 was withheld, you are a Quarterly payer.";
                 liability.Frequency = "Quarterly";
             }
             else if (lookbackPeriodPayment < 84000)
             {
-                liability.ExplanationFrequency = "If during the lookback period, the withholding was greater than $2,000 but less than $84,000, you are a Monthly payer.";
+                liability.ExplanationFrequency += "  If during the lookback period, the withholding was greater than $2,000 but less than $84,000, you are a Monthly payer.";
                 liability.Frequency = "Monthly";
             }
             else

@@ -49,7 +49,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             {
                 case "Daily":
                     liabilityTransaction.ExplanationDueDate = "Daily payments must be made on the next banking day.";
-                    liabilityTransaction.DueDate = liabilityTransaction.TransactionDate.AddDays(1).Date;
+                    liabilityTransaction.DueDate = DTAddBankingDays(liabilityTransaction.TransactionDate, 1, liabilityTransaction.TJ);
                     // The reporting period for a daily payment is the transaction day alone.
                     liabilityTransaction.ReportingPeriodStartDate = liabilityTransaction.TransactionDate;
                     liabilityTransaction.ReportingPeriodEndDate = liabilityTransaction.TransactionDate;

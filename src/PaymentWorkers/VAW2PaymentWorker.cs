@@ -57,8 +57,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
                 case "Semi-Weekly":
                     // Semi-Weekly follows the federal schedule. There is no separate Virginia date
                     // rule.
-                    FillWithFedDueDate(liabilityTransaction);
-                    break;
+                    return FillWithFedDueDate(liabilityTransaction);
 
                 default:
                     throw new Exception("I was unable to determine the due date for this payment.");
