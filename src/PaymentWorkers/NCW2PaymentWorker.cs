@@ -17,9 +17,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             decimal last12MonthLiability = GetLast12MonthLiability(liability.TransactionDate, liability.TJ);
 
             DateTime liabAccrualDate = this.payrollViewer.GetFirstDateCompanyAccruedLiability(liability.TJ);
-            // Months are counted as 30-day blocks up to DateTime.Now, not up to the transaction
-            // date; under 30 days gives 0.
-            int monthsWithLiability = (DateTime.Now - liabAccrualDate).Days / 30;
+            // Months are counted as 30-day blocks up to the transaction date, so an old
+            // transaction is judged as it was then; under 30 days gives 0.
+            int monthsWithLiability = (liability.TransactionDate - liabAccrualDate).Days / 30;
             decimal avgMonthlyPayment = new decimal(0);
 
             // If it is less than 12 months since the company has been making payments
