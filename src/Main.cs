@@ -461,14 +461,7 @@ namespace Syvetix.EFP.DeadlineCalculator {
                     pti.CurrentPaymentFrequency = "Annual";
                 // A failure stops the pass, as in RecalcFilingDeadlines, so the caller does not
                 // save or show the row's old due data as if it had been recalculated.
-                try
-                {
-                    CalculateIndividualPaymentSchedule(payrollViewer, pti, desiredTimeZone);
-                }
-                catch(Exception)
-                {
-                    throw;
-                }
+                CalculateIndividualPaymentSchedule(payrollViewer, pti, desiredTimeZone);
             }
         }
 
