@@ -487,7 +487,7 @@ namespace Syvetix.EFP.DeadlineCalculator {
                 DateTime currentPaymentsFrom = (pti.LiabilityPaidThrough.HasValue && pti.LiabilityPaidThrough != DateTime.MinValue && pti.LiabilityPaidThrough != SqlUtils.DateMinValue) ? pti.LiabilityPaidThrough.Value.AddDays(1) : new DateTime(DateTime.Now.Year - 1, 1, 1);
                 List<PaymentLiabilityTransaction> plts = GetPaymentLiabilityTransactions(payrollViewer, tj, currentPaymentsFrom, DateTime.Parse("12-12-2099"));
                 PaymentSchedule pmnts = null;
-                decimal nextDueAmt = (decimal)0;
+                decimal nextDueAmt = 0;
                 DateTime nextDueDateUTC = DateTime.MaxValue;
                 DateTime nextDueStartDate = DateTime.MaxValue;
                 DateTime nextDueEndDate = DateTime.MaxValue;
@@ -549,7 +549,7 @@ namespace Syvetix.EFP.DeadlineCalculator {
             var allFilingDeadlines = GetUpcomingFilingDeadlinesPerTrackedFiling(forceRefresh, payrollviewer, deadlineTrackerInfo, desiredTimeZone, true);
 
             List<IEFPDeadline> allDeadlinesmerged = new List<IEFPDeadline>();
-            allDeadlinesmerged.AddRange(allPaymentDeadlines.Where(pd => pd.AmountDue != (decimal)0).Select(pd => (IEFPDeadline)pd));
+            allDeadlinesmerged.AddRange(allPaymentDeadlines.Where(pd => pd.AmountDue != 0).Select(pd => (IEFPDeadline)pd));
             allDeadlinesmerged.AddRange(allFilingDeadlines.Select(fd => (IEFPDeadline)fd));
             // The window ends daysAheadOfTodayToLook + 1 days after now, measured from the current
             // time. With 7 days at Monday 10:00, anything due before the next Tuesday at 10:00 is
@@ -576,7 +576,7 @@ namespace Syvetix.EFP.DeadlineCalculator {
                 EPaymentDeadline t = new EPaymentDeadline(desiredTimeZone);
                 t.PayrollSource = payrollViewer.PayrollViewerID;
                 // NextDueAmount must have a value here, or .Value throws.
-                TaxWithheldTransaction twt = new TaxWithheldTransaction(tj, pti.NextDueAmount.Value, DateTime.MinValue, pti.NextDueAmount.Value, (decimal)0, false);
+                TaxWithheldTransaction twt = new TaxWithheldTransaction(tj, pti.NextDueAmount.Value, DateTime.MinValue, pti.NextDueAmount.Value, 0, false);
                 twt.Frequency = pti.CurrentPaymentFrequency;
                 t.underlyingTransactions.Add(twt);
                 t.DueDateUTC = pti.NextDueDateUTC.Value;

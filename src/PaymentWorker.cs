@@ -475,7 +475,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             //FirstOfCurMonth = November 1, 2011 (as a system datetime)
             //FirstofNextMonth = December 1, 2011 (as a system datetime)
 
-            decimal myLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfMonth(transaction), DTGetFirstDayOfNextMonth(transaction));
+            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfMonth(transaction), DTGetFirstDayOfNextMonth(transaction));
             return myLiability;
         }
 
@@ -492,7 +492,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             //transaction.Date = November 5, 2011
             //transaction.Date.AddDays(1) = November 6, 2011
 
-            decimal myLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfMonth(transaction), transaction.Date.AddDays(1));
+            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfMonth(transaction), transaction.Date.AddDays(1));
             return myLiability;
         }
 
@@ -509,7 +509,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             //transaction.Date = November 5, 2011
             //transaction.Date.AddDays(1) = November 6, 2011
 
-            decimal myLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, new DateTime(transaction.Year, 1, 1), transaction.Date.AddDays(1));
+            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, new DateTime(transaction.Year, 1, 1), transaction.Date.AddDays(1));
             return myLiability;
         }
 
@@ -525,7 +525,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             DateTime FirstOfCurMonth = DTGetDayOfMonth(transaction, 1);
             DateTime FirstOfLastMonth = FirstOfCurMonth.AddMonths(-1);
 
-            decimal myLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, FirstOfLastMonth, FirstOfCurMonth);
+            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, FirstOfLastMonth, FirstOfCurMonth);
             return myLiability;
         }
 
@@ -544,7 +544,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             // whatever the quarter boundaries are.
             DateTime FirstOfLastQuarter = DTGetFirstDayOfQuarter(FirstOfThisQuarter.AddDays(-1));       //Sept 1
 
-            decimal myLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, FirstOfLastQuarter, FirstOfThisQuarter);
+            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, FirstOfLastQuarter, FirstOfThisQuarter);
             return myLiability;
         }
 
@@ -560,8 +560,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             //Example:  They call this 6 Nov 2011
             //Last calendar year:  Jan 1, 2010 - Dec 31, 2010
 
-            decimal myLiability = (decimal)
-                payrollViewer.GetPaymentLiability(TJ, new DateTime(transaction.AddYears(-1).Year, 1, 1),
+            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, new DateTime(transaction.AddYears(-1).Year, 1, 1),
                 new DateTime(transaction.Year, 1, 1));
             return myLiability;
         }
@@ -576,8 +575,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             //Example:  Today is Saturday Nov 5, 2011
             //Accrue over last year:  Nov 5, 2010 - Nov 6, 2011
 
-            decimal myLiability = (decimal)
-                payrollViewer.GetPaymentLiability(TJ, transaction.Date.AddYears(-1),
+            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, transaction.Date.AddYears(-1),
                 transaction.Date.AddDays(1));
             return myLiability;
         }
@@ -597,7 +595,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             // window.
             this.DTGetFederalLookBack(transaction, out start, out end);
 
-            decimal fedLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, start, end);
+            decimal fedLiability = payrollViewer.GetPaymentLiability(TJ, start, end);
             return fedLiability;
         }
 
@@ -613,7 +611,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             this.DTGetFederalLookBack(transaction, out start, out end);
 
             decimal fedLiability = 
-                (decimal)payrollViewer.GetPaymentLiability(new TypeJur("Withholding", "US"),
+                payrollViewer.GetPaymentLiability(new TypeJur("Withholding", "US"),
                 start, end);
             return fedLiability;
         }
@@ -897,7 +895,7 @@ namespace Syvetix.EFP.DeadlineCalculator
 
             // The sum covers the counted quarters only, from the rewound start to the day before
             // the current quarter begins, so it is divided by the same count.
-            decimal allLiabilities = (decimal)payrollViewer.GetPaymentLiability(TJ, currentQuarterStart, DTGetFirstDayOfQuarter(transaction).AddDays(-1));
+            decimal allLiabilities = payrollViewer.GetPaymentLiability(TJ, currentQuarterStart, DTGetFirstDayOfQuarter(transaction).AddDays(-1));
 
             decimal avgLiability = allLiabilities / numberOfQuartersWithDataInThem;
 
@@ -960,7 +958,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             // three months past the transaction, so the current quarter is included.
             while (EndMonth < transaction.AddMonths(3))
             {
-                decimal workerLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, CurQuarterStart, EndMonth);
+                decimal workerLiability = payrollViewer.GetPaymentLiability(TJ, CurQuarterStart, EndMonth);
                 if (workerLiability > MaxLiability)
                 {
                     MaxLiability = workerLiability;
@@ -1022,7 +1020,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             // the end passes 31 days beyond the transaction, so the current month is included.
             for (; EndMonth < transaction.AddDays(31); EndMonth = EndMonth.AddMonths(1))
             {
-                decimal workerLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, CurMonth, EndMonth);
+                decimal workerLiability = payrollViewer.GetPaymentLiability(TJ, CurMonth, EndMonth);
                 if (workerLiability > MaxLiability)
                 {
                     MaxLiability = workerLiability;
@@ -1059,7 +1057,7 @@ namespace Syvetix.EFP.DeadlineCalculator
                 // Month + i stays within 1–12 because quarter starts are in months 1, 4, 7 or 10,
                 // assuming DTGetFirstDayOfQuarter uses calendar quarters. Ranges end on the last
                 // day of each month, unlike the first-of-next-month ends used elsewhere.
-                decimal workerLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, new DateTime(startOfLastQuarter.Year, startOfLastQuarter.Month+i, 1), new DateTime(startOfLastQuarter.Year, startOfLastQuarter.Month+i, DateTime.DaysInMonth(startOfLastQuarter.Year, startOfLastQuarter.Month+i)));
+                decimal workerLiability = payrollViewer.GetPaymentLiability(TJ, new DateTime(startOfLastQuarter.Year, startOfLastQuarter.Month+i, 1), new DateTime(startOfLastQuarter.Year, startOfLastQuarter.Month+i, DateTime.DaysInMonth(startOfLastQuarter.Year, startOfLastQuarter.Month+i)));
                 if (workerLiability > MaxLiability)
                 {
                     MaxLiability = workerLiability;
@@ -1090,10 +1088,10 @@ namespace Syvetix.EFP.DeadlineCalculator
                 DateTime firstDayOfMonth = new DateTime(lastCalendarYear, i, 1);
                 //Last day of each month
                 DateTime lastDayOfMonth = new DateTime(lastCalendarYear, i,DateTime.DaysInMonth(lastCalendarYear, i));
-                decimal workerLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, firstDayOfMonth , lastDayOfMonth);
+                decimal workerLiability = payrollViewer.GetPaymentLiability(TJ, firstDayOfMonth , lastDayOfMonth);
 
                 //If there was a liability over $50 for a specific month, return true.
-                if (workerLiability >= (decimal)50)
+                if (workerLiability >= 50)
                 {
                     return true;
                 }
@@ -1140,9 +1138,9 @@ namespace Syvetix.EFP.DeadlineCalculator
 
             // Covers the rewound start up to the first of the current month. For example, 12
             // months counted from 5 Nov 2011 spans 1 Nov 2010 to 1 Nov 2011, divided by 12.
-            decimal totalLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, CurMonth, CurMonth2);
+            decimal totalLiability = payrollViewer.GetPaymentLiability(TJ, CurMonth, CurMonth2);
 
-            decimal avgLiability = totalLiability / (decimal)numberOfMonthsWithDataInThem;
+            decimal avgLiability = totalLiability / numberOfMonthsWithDataInThem;
 
             explanationString = @"You have withheld an average of " + avgLiability.ToString("c") + " per month over the last 12 months.";
 
@@ -1170,7 +1168,7 @@ namespace Syvetix.EFP.DeadlineCalculator
         {
             //FirstOfYear = January 1, 2011 (as a system datetime)
 
-            decimal myLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, new DateTime(transaction.Year, 1, 1), new DateTime(transaction.Year + 1, 1, 1));
+            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, new DateTime(transaction.Year, 1, 1), new DateTime(transaction.Year + 1, 1, 1));
 
             return myLiability;
         }
@@ -1187,7 +1185,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             //FirstOfCurQuarter = November 1, 2011 (as a system datetime)
             //FirstOfNextQuarter = December 1, 2011 (as a system datetime)
 
-            decimal myLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfQuarter(transaction), DTGetFirstDayOfNextQuarter(transaction));
+            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfQuarter(transaction), DTGetFirstDayOfNextQuarter(transaction));
             return myLiability;
         }
 
@@ -1204,7 +1202,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             //transaction.Date = November 5, 2011
             //transaction.Date.AddDays(1) = November 6, 2011
 
-            decimal myLiability = (decimal)payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfQuarter(transaction), transaction.Date.AddDays(1));
+            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfQuarter(transaction), transaction.Date.AddDays(1));
             return myLiability;
         }
 

@@ -37,7 +37,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
                     workerCalcs.ReportingPeriodStart = DTGetFirstDayOfYear(periodEndDateOfMostRecentFiling);
                     // Liability from the day after the last period end to December 31; none moves
                     // the return to the next year.
-                    if ((decimal)payrollViewer.GetPaymentLiability(new TypeJur("Withholding", tj.Jurisdiction), periodEndDateOfMostRecentFiling.AddDays(1), DTGetLastDayOfYear(workerCalcs.ReportingPeriodStart)) <= 0)
+                    if (payrollViewer.GetPaymentLiability(new TypeJur("Withholding", tj.Jurisdiction), periodEndDateOfMostRecentFiling.AddDays(1), DTGetLastDayOfYear(workerCalcs.ReportingPeriodStart)) <= 0)
                     {
                         workerCalcs.ReportingPeriodStart = DTGetFirstDayOfNextYear(workerCalcs.ReportingPeriodStart);
                     }
@@ -54,7 +54,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
 
                 case "Quarterly":
                     workerCalcs.ReportingPeriodStart = DTGetFirstDayOfQuarter(periodEndDateOfMostRecentFiling);
-                    if ((decimal)payrollViewer.GetPaymentLiability(new TypeJur("Withholding", tj.Jurisdiction), periodEndDateOfMostRecentFiling.AddDays(1), DTGetLastDayOfQuarter(workerCalcs.ReportingPeriodStart)) <= 0)
+                    if (payrollViewer.GetPaymentLiability(new TypeJur("Withholding", tj.Jurisdiction), periodEndDateOfMostRecentFiling.AddDays(1), DTGetLastDayOfQuarter(workerCalcs.ReportingPeriodStart)) <= 0)
                     {
                         workerCalcs.ReportingPeriodStart = DTGetFirstDayOfNextQuarter(workerCalcs.ReportingPeriodStart);
                     }
@@ -74,7 +74,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
                     workerCalcs.ReportingPeriodStart = DTGetFirstDayOfMonth(periodEndDateOfMostRecentFiling);
                     // Liability from the day after the last period end to month end; zero or less
                     // moves the return on one month.
-                    if ((decimal)payrollViewer.GetPaymentLiability(new TypeJur("Withholding", tj.Jurisdiction), periodEndDateOfMostRecentFiling.AddDays(1), DTGetLastDayOfMonth(workerCalcs.ReportingPeriodStart)) <= 0)
+                    if (payrollViewer.GetPaymentLiability(new TypeJur("Withholding", tj.Jurisdiction), periodEndDateOfMostRecentFiling.AddDays(1), DTGetLastDayOfMonth(workerCalcs.ReportingPeriodStart)) <= 0)
                     {
                         workerCalcs.ReportingPeriodStart = DTGetFirstDayOfNextMonth(workerCalcs.ReportingPeriodStart);
                     }
@@ -93,7 +93,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
                     // Semi-monthly periods follow the same pattern: liability checked over the
                     // current half-month, skipping one half-month if none.
                     workerCalcs.ReportingPeriodStart = DTGetFirstDayOfSemiMonthlyPeriod(periodEndDateOfMostRecentFiling);
-                    if ((decimal)payrollViewer.GetPaymentLiability(new TypeJur("Withholding", tj.Jurisdiction), periodEndDateOfMostRecentFiling.AddDays(1), DTGetLastDayOfSemiMonthlyPeriod(workerCalcs.ReportingPeriodStart)) <= 0)
+                    if (payrollViewer.GetPaymentLiability(new TypeJur("Withholding", tj.Jurisdiction), periodEndDateOfMostRecentFiling.AddDays(1), DTGetLastDayOfSemiMonthlyPeriod(workerCalcs.ReportingPeriodStart)) <= 0)
                     {
                         workerCalcs.ReportingPeriodStart = DTGetFirstDayOfNextSemiMonthlyPeriod(workerCalcs.ReportingPeriodStart);
                     }

@@ -45,7 +45,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
                     firstDayOfQuarter = firstDayOfQuarter.AddMonths(-3);
                     // payrollViewer is not assigned in this class. It must be set before this
                     // branch runs.
-                    decimal liabilityInQtr = (decimal)payrollViewer.GetPaymentLiability(liability.TJ, firstDayOfQuarter, endDateOfQtr);
+                    decimal liabilityInQtr = payrollViewer.GetPaymentLiability(liability.TJ, firstDayOfQuarter, endDateOfQtr);
                     if (liabilityInQtr > 700)
                     {
                         numQtrsWhereLiabilityExceededMinimum++;
@@ -90,7 +90,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
                     liabilityTransaction.ExplanationDueDate = "Accelerated payers must remit the total tax withheld within 3 business days after they accumulate more than $700 in income tax withheld.";
                     // The cast assumes DTAddBankingDays returns a value. A null result would throw
                     // here.
-                    liabilityTransaction.DueDate = (DateTime)DTAddBankingDays(liabilityTransaction.TransactionDate, 3, liabilityTransaction.TJ);
+                    liabilityTransaction.DueDate = DTAddBankingDays(liabilityTransaction.TransactionDate, 3, liabilityTransaction.TJ);
                     // Accelerated liabilities are reported individually, so the period is the
                     // transaction date alone.
                     liabilityTransaction.ReportingPeriodStartDate = liabilityTransaction.TransactionDate;

@@ -46,7 +46,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
                 liabilityTransactionDateAt1stDayOfMonth = liabilityTransactionDateAt1stDayOfMonth.AddMonths(-1);
                 // Each window runs from the first of a month to its last day; the range is
                 // inclusive, so a payroll on the 1st counts in its own month only.
-                decimal val = (decimal)payrollViewer.GetPaymentLiability(liabilityTransaction.TJ, liabilityTransactionDateAt1stDayOfMonth, mnthEnd.AddDays(-1));
+                decimal val = payrollViewer.GetPaymentLiability(liabilityTransaction.TJ, liabilityTransactionDateAt1stDayOfMonth, mnthEnd.AddDays(-1));
                 // $9,000 or more, or more than $500. A month of $9,000 or more also counts toward
                 // the $500 tally.
                 if (val >= 9000M)
@@ -83,7 +83,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
                 {
                     DateTime quarterEndDate = lastStartOfQuarter;
                     lastStartOfQuarter = lastStartOfQuarter.AddMonths(-3);
-                    decimal val = (decimal)payrollViewer.GetPaymentLiability(liabilityTransaction.TJ, lastStartOfQuarter, quarterEndDate);
+                    decimal val = payrollViewer.GetPaymentLiability(liabilityTransaction.TJ, lastStartOfQuarter, quarterEndDate);
 
                     if (val > 20M)
                     {

@@ -58,7 +58,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
                     liabilityTransaction.ExplanationDueDate = "Quarterly payments are due 30 days following the end of the quarter.";
                     // Example: a transaction in February has quarter end March 31, so the due date
                     // is April 30.
-                    liabilityTransaction.DueDate = ((DateTime)DTGetLastDayOfQuarter(liabilityTransaction.TransactionDate)).AddDays(30);
+                    liabilityTransaction.DueDate = DTGetLastDayOfQuarter(liabilityTransaction.TransactionDate).AddDays(30);
                     FillWithQuarterlyReportingPeriodDates(liabilityTransaction);
                     return true;
                 case "Monthly":

@@ -33,12 +33,12 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             // July it is July to December of the year before.
             if (liability.TransactionDate.Month >= 7)
             {
-                lastCalYearLiability = (decimal)payrollViewer.GetPaymentLiability(liability.TJ, new DateTime(liability.TransactionDate.Year, 1, 1), new DateTime(liability.TransactionDate.Year, 6, 30));
+                lastCalYearLiability = payrollViewer.GetPaymentLiability(liability.TJ, new DateTime(liability.TransactionDate.Year, 1, 1), new DateTime(liability.TransactionDate.Year, 6, 30));
                 liability.ExplanationFrequency = "Your liability over the last semi-annual period (January-June of " + liability.TransactionDate.Year + ") was " + lastCalYearLiability.ToString("c");
             }
             else
             {
-                lastCalYearLiability = (decimal)payrollViewer.GetPaymentLiability(liability.TJ, new DateTime(liability.TransactionDate.Year - 1, 7, 1), new DateTime(liability.TransactionDate.Year - 1, 12, 31));
+                lastCalYearLiability = payrollViewer.GetPaymentLiability(liability.TJ, new DateTime(liability.TransactionDate.Year - 1, 7, 1), new DateTime(liability.TransactionDate.Year - 1, 12, 31));
                 liability.ExplanationFrequency = "Your liability over the last semi-annual period (July-December of " + (liability.TransactionDate.Year - 1) + ") was " + lastCalYearLiability.ToString("c");
             }
             // The boundary is inclusive: exactly $1,200 still means Semi-Annual.

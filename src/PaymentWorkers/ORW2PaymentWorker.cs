@@ -34,7 +34,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             {
                 // Example: for a transaction in May, the quarter ends June 30, so the due date is
                 // July 30.
-                liabilityTransaction.DueDate = ((DateTime)DTGetLastDayOfQuarter(liabilityTransaction.TransactionDate)).AddDays(30);
+                liabilityTransaction.DueDate = DTGetLastDayOfQuarter(liabilityTransaction.TransactionDate).AddDays(30);
             }
 
             return retVal;

@@ -102,7 +102,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
                     // The reporting period must be filled first, because the due date counts 3
                     // banking days from its end date, the 15th or month end.
                     FillWithSemiMonthlyReportingPeriodDates(liabilityTransaction);
-                    liabilityTransaction.DueDate = (DateTime)DTAddBankingDays(liabilityTransaction.ReportingPeriodEndDate, 3, liabilityTransaction.TJ);
+                    liabilityTransaction.DueDate = DTAddBankingDays(liabilityTransaction.ReportingPeriodEndDate, 3, liabilityTransaction.TJ);
                     break;
 
                 default:
