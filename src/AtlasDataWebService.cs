@@ -619,11 +619,8 @@ namespace Syvetix.EFP.DeadlineCalculator
         {
             get
             {
-                string abbreviation = Main.GetJurisdictionRowForJurisdictionID(calcs.TJ.Jurisdiction).Abbreviation;
                 string name = Main.GetJurisdictionRowForJurisdictionID(calcs.TJ.Jurisdiction).Name;
-                string ret = null;
-                ret = name + " " + AmountAndFriendlyName + " must be filed by " + DueDateString + ".";
-                return ret;
+                return name + " " + AmountAndFriendlyName + " must be filed by " + DueDateString + ".";
             }
         }
         public DateTime DueDateUTC

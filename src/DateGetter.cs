@@ -45,8 +45,7 @@ namespace Syvetix.EFP.DeadlineCalculator
 		{
 			// Rounds the month up to a quarter end: (5+2)/3*3 gives 6, so May maps to June 30.
 			int month = ((dt.Month + 2) / 3) * 3;
-			DateTime dt2 = new DateTime(dt.Year, month, 1);
-			return DTGetLastDayOfMonth(dt2).Date;
+			return DTGetLastDayOfMonth(new DateTime(dt.Year, month, 1)).Date;
 		}
 		protected internal DateTime DTGetFirstDayOfNextQuarter(DateTime dt)
 		{
@@ -59,8 +58,7 @@ namespace Syvetix.EFP.DeadlineCalculator
 		}
 		protected DateTime DTGetLastDayOfNextQuarter(DateTime dt)
 		{
-			DateTime dt1 = DTGetFirstDayOfNextQuarter(dt);
-			return DTGetLastDayOfQuarter(dt1);
+			return DTGetLastDayOfQuarter(DTGetFirstDayOfNextQuarter(dt));
 		}
 		protected internal DateTime DTGetFirstDayOfMonth(DateTime dt)
 		{

@@ -113,11 +113,7 @@ namespace Syvetix.EFP.DeadlineCalculator
         {
             get
             {
-                var juris = Main.GetJurisdictionRowForJurisdictionID(TJ.Jurisdiction).Name;
-                var juAbbrev  = Main.GetJurisdictionRowForJurisdictionID(TJ.Jurisdiction).Abbreviation;
-                string description = null;
-                description = JurisdictionName + " " + AmountAndFriendlyName + " must be paid by " + DueDateString + ".";
-                return description;
+                return JurisdictionName + " " + AmountAndFriendlyName + " must be paid by " + DueDateString + ".";
             }
         }
         

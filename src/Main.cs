@@ -87,8 +87,7 @@ namespace Syvetix.EFP.DeadlineCalculator {
 
         public static List<TypeJurAndMore> GetAllSupportedTypeJursForPayrollSource(PayrollViewer.PayrollSources source) {
 
-            List<TypeJurAndMore> retval = null;
-            retval = AtlasUtils.GetSupportedTypeJursForPayrollViewerSource(source);
+            List<TypeJurAndMore> retval = AtlasUtils.GetSupportedTypeJursForPayrollViewerSource(source);
 
             // When the source lists nothing, every supported type/jurisdiction is returned with no
             // extra data.

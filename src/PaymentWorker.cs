@@ -475,8 +475,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             //FirstOfCurMonth = November 1, 2011 (as a system datetime)
             //FirstofNextMonth = December 1, 2011 (as a system datetime)
 
-            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfMonth(transaction), DTGetFirstDayOfNextMonth(transaction));
-            return myLiability;
+            return payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfMonth(transaction), DTGetFirstDayOfNextMonth(transaction));
         }
 
         /// <summary>
@@ -492,8 +491,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             //transaction.Date = November 5, 2011
             //transaction.Date.AddDays(1) = November 6, 2011
 
-            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfMonth(transaction), transaction.Date.AddDays(1));
-            return myLiability;
+            return payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfMonth(transaction), transaction.Date.AddDays(1));
         }
 
         /// <summary>
@@ -509,8 +507,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             //transaction.Date = November 5, 2011
             //transaction.Date.AddDays(1) = November 6, 2011
 
-            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, new DateTime(transaction.Year, 1, 1), transaction.Date.AddDays(1));
-            return myLiability;
+            return payrollViewer.GetPaymentLiability(TJ, new DateTime(transaction.Year, 1, 1), transaction.Date.AddDays(1));
         }
 
         /// <summary>
@@ -525,8 +522,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             DateTime FirstOfCurMonth = DTGetDayOfMonth(transaction, 1);
             DateTime FirstOfLastMonth = FirstOfCurMonth.AddMonths(-1);
 
-            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, FirstOfLastMonth, FirstOfCurMonth);
-            return myLiability;
+            return payrollViewer.GetPaymentLiability(TJ, FirstOfLastMonth, FirstOfCurMonth);
         }
 
         /// <summary>
@@ -544,8 +540,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             // whatever the quarter boundaries are.
             DateTime FirstOfLastQuarter = DTGetFirstDayOfQuarter(FirstOfThisQuarter.AddDays(-1));       //Sept 1
 
-            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, FirstOfLastQuarter, FirstOfThisQuarter);
-            return myLiability;
+            return payrollViewer.GetPaymentLiability(TJ, FirstOfLastQuarter, FirstOfThisQuarter);
         }
 
         /// <summary>
@@ -560,9 +555,8 @@ namespace Syvetix.EFP.DeadlineCalculator
             //Example:  They call this 6 Nov 2011
             //Last calendar year:  Jan 1, 2010 - Dec 31, 2010
 
-            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, new DateTime(transaction.AddYears(-1).Year, 1, 1),
+            return payrollViewer.GetPaymentLiability(TJ, new DateTime(transaction.AddYears(-1).Year, 1, 1),
                 new DateTime(transaction.Year, 1, 1));
-            return myLiability;
         }
 
         /// <summary>
@@ -575,9 +569,8 @@ namespace Syvetix.EFP.DeadlineCalculator
             //Example:  Today is Saturday Nov 5, 2011
             //Accrue over last year:  Nov 5, 2010 - Nov 6, 2011
 
-            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, transaction.Date.AddYears(-1),
+            return payrollViewer.GetPaymentLiability(TJ, transaction.Date.AddYears(-1),
                 transaction.Date.AddDays(1));
-            return myLiability;
         }
 
         /// <summary>
@@ -595,8 +588,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             // window.
             this.DTGetFederalLookBack(transaction, out start, out end);
 
-            decimal fedLiability = payrollViewer.GetPaymentLiability(TJ, start, end);
-            return fedLiability;
+            return payrollViewer.GetPaymentLiability(TJ, start, end);
         }
 
         /// <summary>
@@ -610,10 +602,8 @@ namespace Syvetix.EFP.DeadlineCalculator
             DateTime end;
             this.DTGetFederalLookBack(transaction, out start, out end);
 
-            decimal fedLiability = 
-                payrollViewer.GetPaymentLiability(new TypeJur("Withholding", "US"),
+            return payrollViewer.GetPaymentLiability(new TypeJur("Withholding", "US"),
                 start, end);
-            return fedLiability;
         }
 
         public string GetFederalPaymentFrequency()
@@ -1168,9 +1158,7 @@ namespace Syvetix.EFP.DeadlineCalculator
         {
             //FirstOfYear = January 1, 2011 (as a system datetime)
 
-            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, new DateTime(transaction.Year, 1, 1), new DateTime(transaction.Year + 1, 1, 1));
-
-            return myLiability;
+            return payrollViewer.GetPaymentLiability(TJ, new DateTime(transaction.Year, 1, 1), new DateTime(transaction.Year + 1, 1, 1));
         }
 
         /// <summary>
@@ -1185,8 +1173,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             //FirstOfCurQuarter = November 1, 2011 (as a system datetime)
             //FirstOfNextQuarter = December 1, 2011 (as a system datetime)
 
-            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfQuarter(transaction), DTGetFirstDayOfNextQuarter(transaction));
-            return myLiability;
+            return payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfQuarter(transaction), DTGetFirstDayOfNextQuarter(transaction));
         }
 
         /// <summary>
@@ -1202,8 +1189,7 @@ namespace Syvetix.EFP.DeadlineCalculator
             //transaction.Date = November 5, 2011
             //transaction.Date.AddDays(1) = November 6, 2011
 
-            decimal myLiability = payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfQuarter(transaction), transaction.Date.AddDays(1));
-            return myLiability;
+            return payrollViewer.GetPaymentLiability(TJ, DTGetFirstDayOfQuarter(transaction), transaction.Date.AddDays(1));
         }
 
         #endregion Get Reporting Periods

@@ -122,8 +122,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PayrollViewer
         {
             public int Compare(DateTime x, DateTime y)
             {
-                int retVal = x.CompareTo(y);
-                return retVal;
+                return x.CompareTo(y);
             }
         }
 
