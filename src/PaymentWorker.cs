@@ -1105,7 +1105,7 @@ namespace Syvetix.EFP.DeadlineCalculator
 
             // This fixed copy of the current month start becomes the end bound, so the total
             // covers only the completed months counted back.
-            DateTime CurMonth2 = DTGetFirstDayOfMonth(transaction);
+            DateTime FirstOfCurMonth = DTGetFirstDayOfMonth(transaction);
 
             int numberOfMonthsWithDataInThem = 0;
             const int maxMonths = 12;
@@ -1128,7 +1128,7 @@ namespace Syvetix.EFP.DeadlineCalculator
 
             // Covers the rewound start up to the first of the current month. For example, 12
             // months counted from 5 Nov 2011 spans 1 Nov 2010 to 1 Nov 2011, divided by 12.
-            decimal totalLiability = payrollViewer.GetPaymentLiability(TJ, CurMonth, CurMonth2);
+            decimal totalLiability = payrollViewer.GetPaymentLiability(TJ, CurMonth, FirstOfCurMonth);
 
             decimal avgLiability = totalLiability / numberOfMonthsWithDataInThem;
 

@@ -20,16 +20,16 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             decimal cumulativeTaxLiabilityIn1QuarterAve12Mnths;
             // Explanation text for the averages comes back from the helpers and is put in front of
             // the matching rule below.
-            string decimalExpl1, decimalExpl2;
+            string averageMonthlyDescription, averageQuarterlyDescription;
 
             // Determine the cumulative tax liability in the last 12 months.
             cumulativeTaxLiabilityIn12Months = GetLast12MonthLiability(liability.TransactionDate, liability.TJ);
 
             // Determine the cumulative tax liability for 1 month averaged over 12 months.
-            cumulativeTaxLiabilityIn1MonthAve12Mnths = GetAverageMnthlyLiabilityOver12Months(liability.TransactionDate, liability.TJ, out decimalExpl1);
+            cumulativeTaxLiabilityIn1MonthAve12Mnths = GetAverageMnthlyLiabilityOver12Months(liability.TransactionDate, liability.TJ, out averageMonthlyDescription);
 
             // Determine the cumulative tax liability for 1 quater averaged over 12 months.
-            cumulativeTaxLiabilityIn1QuarterAve12Mnths = GetAverageQtrLiabilityOver12Months(liability.TransactionDate, liability.TJ, out decimalExpl2);
+            cumulativeTaxLiabilityIn1QuarterAve12Mnths = GetAverageQtrLiabilityOver12Months(liability.TransactionDate, liability.TJ, out averageQuarterlyDescription);
             // Order matters: both Split-Monthly tests come before Annual, and Annual comes before
             // the quarterly average test.
             if( cumulativeTaxLiabilityIn12Months >= 240000)
@@ -46,7 +46,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
                 // If your withholding amount for the preceding 12-month period ending June 30th in the prior calendar year
                 // (including unemployment insurance withholding) is more than an average of $20,000 per month the employer
                 // must remit using a split-monthly schedule.
-                liability.ExplanationFrequency = decimalExpl1 +
+                liability.ExplanationFrequency = averageMonthlyDescription +
                     "  Employers whose withholding exceeds $20,000 per month are Split-monthly payers.";
                 liability.Frequency = "Split-Monthly";
             }
@@ -54,7 +54,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             {
                 // If the employer withheld less than $600 during the 12 month period ending June 30th of the calendar
                 // year preceding the current calendar year, the employer may remit annually.
-                liability.ExplanationFrequency = decimalExpl2 +  
+                liability.ExplanationFrequency = averageQuarterlyDescription +  
                     "  If your withholding is less than $600 per year then you are an Annual payer.";
                 liability.Frequency = "Annual";
             }
@@ -62,7 +62,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             {
                 // If your average quarterly tax liability exceeds $600 but is less than $240,000 during the immediate preceding year, the
                 // employer must remit using a monthly schedule
-                liability.ExplanationFrequency = decimalExpl2 +
+                liability.ExplanationFrequency = averageQuarterlyDescription +
                     "  If your withholding exceeds $600 per quarter, but is less than $240,000 in the previous 12 months, you are a Monthly payer.";
                 liability.Frequency = "Monthly";
             }
@@ -70,7 +70,7 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             {
                 // If the employer withheld less than $600 each quarter, in the preceeding 12-month period an employer
                 // must remit quarterly.
-                liability.ExplanationFrequency = decimalExpl2 +
+                liability.ExplanationFrequency = averageQuarterlyDescription +
                     "  Employers who withhold less than $600 each quarter are Quarterly payers.";
                 liability.Frequency = "Quarterly";
             }

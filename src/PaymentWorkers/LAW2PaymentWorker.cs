@@ -17,25 +17,25 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
 
         public override void DetermineFrequencyForLiability(TaxWithheldTransaction liability)
         {
-            String over12MonthExplanation2;
-            decimal averageMonth = GetAverageMnthlyLiabilityOver12Months(liability.TransactionDate, liability.TJ, out over12MonthExplanation2);
+            String over12MonthExplanation;
+            decimal averageMonth = GetAverageMnthlyLiabilityOver12Months(liability.TransactionDate, liability.TJ, out over12MonthExplanation);
             // Boundaries are inclusive on the lower side: exactly $2,000 means Semi-Monthly, and
             // exactly $500 means Monthly.
             if (averageMonth >= 2000)
             {
-                liability.ExplanationFrequency = over12MonthExplanation2 + "  Each employer who withholds from the combined wages of all employees $2,000 per month or more is a Semimonthly payer.";
+                liability.ExplanationFrequency = over12MonthExplanation + "  Each employer who withholds from the combined wages of all employees $2,000 per month or more is a Semimonthly payer.";
                 liability.Frequency = "Semi-Monthly";
                 return;
             }
             else if (averageMonth >= 500)
             {
-                liability.ExplanationFrequency = over12MonthExplanation2 + "  Each employer who withholds from the combined wages of all employees at least $500 but less than $2,000 per month is a Monthly payer.";
+                liability.ExplanationFrequency = over12MonthExplanation + "  Each employer who withholds from the combined wages of all employees at least $500 but less than $2,000 per month is a Monthly payer.";
                 liability.Frequency = "Monthly";
                 return;
             }
             else
             {
-                liability.ExplanationFrequency = over12MonthExplanation2 + "  Each employer who withholds from the combined wages of all employees less than $500 per month is Quarterly payer.";
+                liability.ExplanationFrequency = over12MonthExplanation + "  Each employer who withholds from the combined wages of all employees less than $500 per month is Quarterly payer.";
                 liability.Frequency = "Quarterly";
                 return;
             }
