@@ -55,7 +55,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
 
         public override string ToString()
         {
-            return base.GetType().ToString();
+            return GetType().ToString();
         }
 
         public FilingWorkerCalculations GetAdjustedFilingWorkerCalculations(TypeJur tj, string frequencyOfPaymentAssociatedWithThisFiling,

@@ -29,9 +29,9 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
 
             // Without filing information for this frequency no period is produced and null is
             // returned.
-            EFiling mdf = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
+            EFiling atlasFiling = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
 
-            if (mdf == null)
+            if (atlasFiling == null)
                 return null;
 
             FilingWorkerCalculations ret = new FilingWorkerCalculations();

@@ -35,8 +35,8 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
                 throw new Exception("New Hire filing worker trying to calculate information for not-new hire! Type given: " + tj.Type);
 
             //The unit of time / deadline will change from state to state, so let's query atlas quickly to get the default frequency.
-            EFiling mdf = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
-            if (mdf == null)
+            EFiling atlasFiling = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
+            if (atlasFiling == null)
                 return null;
 
             DateTime firstNewHireDate = payrollViewer.GetDateOfFirstNewHireAfterLastReportingDate(reportingDateOfMostRecentFiling);
@@ -45,13 +45,13 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
             if (firstNewHireDate == DateTime.MinValue)
                 return null; //If we have no new hire since the last one, return null.  There is no data to base a potential filing off of!
 
-            ret.FilingFrequency = mdf.DefaultFrequency;
+            ret.FilingFrequency = atlasFiling.DefaultFrequency;
 
             // The default frequency is read as text of the form "word N days", and the day count
             // comes from the second word.
-            if (mdf.DefaultFrequency.ToLower().Trim().Contains("days")) //"X Days"
+            if (atlasFiling.DefaultFrequency.ToLower().Trim().Contains("days")) //"X Days"
             {
-                string[] freq = mdf.DefaultFrequency.Split(' ');
+                string[] freq = atlasFiling.DefaultFrequency.Split(' ');
                 int numDays;
 
                 if (freq.Length > 1)
@@ -74,7 +74,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
                 // Any window other than 6 days is named Semi-Monthly, whatever its length.
                 ret.ReportingPeriodName = numDays == 6 ? "Weekly" : "Semi-Monthly";
             }
-            else if (mdf.DefaultFrequency == "Semi-Monthly") //Semi-Monthly
+            else if (atlasFiling.DefaultFrequency == "Semi-Monthly") //Semi-Monthly
             {
                 ret.ReportingPeriodStart = DTGetFirstDayOfSemiMonthlyPeriod(firstNewHireDate);
                 ret.ReportingPeriodEnd = DTGetLastDayOfSemiMonthlyPeriod(firstNewHireDate);
@@ -87,7 +87,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
 
             // The result takes its type and jurisdiction from the filing information, not from the
             // caller's tj.
-            ret.TJ = new TypeJur(mdf.Type, mdf.Jurisdiction);
+            ret.TJ = new TypeJur(atlasFiling.Type, atlasFiling.Jurisdiction);
 
             return ret;
         }

@@ -20,11 +20,11 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
             {
                 periodEndDateOfMostRecentFiling = new DateTime(DateTime.Now.Year, 1, 1);
             }
-            EFiling mdf = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
+            EFiling atlasFiling = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
 
             // Without filing information for this frequency no period is produced and null is
             // returned.
-            if (mdf == null)
+            if (atlasFiling == null)
                 return null;
 
             FilingWorkerCalculations ret = new FilingWorkerCalculations();

@@ -21,11 +21,11 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
             if (periodEndDateOfMostRecentFiling == DateTime.MinValue)
                 periodEndDateOfMostRecentFiling = new DateTime(DateTime.Now.Year, 1, 1);
 
-            EFiling mdf = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
+            EFiling atlasFiling = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
 
             // Without filing information for this frequency no period is produced and null is
             // returned.
-            if (mdf == null)
+            if (atlasFiling == null)
                 return null;
 
             FilingWorkerCalculations ret = new FilingWorkerCalculations();

@@ -25,9 +25,9 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
             {
                 periodEndDateOfMostRecentFiling = new DateTime(DateTime.Now.Year, 1, 1);
             }
-            EFiling mdf = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
+            EFiling atlasFiling = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
 
-            if (mdf == null)
+            if (atlasFiling == null)
                 return null;
 
             FilingWorkerCalculations ret = new FilingWorkerCalculations();

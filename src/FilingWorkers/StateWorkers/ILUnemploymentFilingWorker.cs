@@ -53,20 +53,20 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers.StateWorkers
             }
 
             FilingWorkerCalculations ret = new FilingWorkerCalculations();
-            EFiling mdf = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
+            EFiling atlasFiling = Main.GetSpecificAtlasFilingInformationFor(tj, frequencyOfPaymentAssociatedWithThisFiling);
             // Unlike the withholding workers, missing filing information throws here instead of
             // returning null.
-            if (mdf == null)
+            if (atlasFiling == null)
                 throw new Exception("The deadline calculator was asked to calculate upcoming deadlines for " + tj.ToString() + " with a payment frequency of '" + frequencyOfPaymentAssociatedWithThisFiling + "' (null is an okay value for payment frequency).  Unfortunately, when I went to atlas to get information about this E-Filing, atlas didn't have any idea what I was talking about.  Without any information at all from atlas, I can't perform any deadline calcualtions.");
 
             // A missing state due date is replaced by January 1, whose day of 1 turns the
             // fixed-day override off.
-            if (mdf.StateDueDate == null)
-                mdf.StateDueDate = new DateTime(periodEndDateOfMostRecentFiling.Year, 1, 1);
+            if (atlasFiling.StateDueDate == null)
+                atlasFiling.StateDueDate = new DateTime(periodEndDateOfMostRecentFiling.Year, 1, 1);
 
             // A stored day above 1 replaces the day of the computed due date. For example, a
             // stored day of 15 moves April 30 to April 15.
-            bool isDateNumericFixed = (mdf.StateDueDate.Value.Day > 1); //If the day of the month is greater than 1, we're fixing that to be the day of the month of the deadline.
+            bool isDateNumericFixed = (atlasFiling.StateDueDate.Value.Day > 1); //If the day of the month is greater than 1, we're fixing that to be the day of the month of the deadline.
 
             switch (frequencyOfPaymentAssociatedWithThisFiling)
             {
@@ -86,7 +86,7 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers.StateWorkers
                     ret.ReportingPeriodEnd = DTGetLastDayOfQuarter(ret.ReportingPeriodStart);
                     ret.FilingDueDateUTC = DTGetLastDayOfNextMonth(ret.ReportingPeriodEnd);
                     if (isDateNumericFixed)
-                        ret.FilingDueDateUTC = DTSetDay(ret.FilingDueDateUTC, mdf.StateDueDate.Value.Day);
+                        ret.FilingDueDateUTC = DTSetDay(ret.FilingDueDateUTC, atlasFiling.StateDueDate.Value.Day);
                     ret.ReportingPeriodName = DTGetQuarterNameWithSuffixAndYear(ret.ReportingPeriodEnd);
                     ret.FilingFrequency = "Quarterly";
 

@@ -174,9 +174,9 @@ namespace Syvetix.EFP
                 if (_epaymentFrequencyCache == null || (DateTime.Now - lastEpaymentFrequencyCacheTime).TotalMinutes > 15)
                 {
                     _epaymentFrequencyCache = new Dictionary<TypeJur, List<EPaymentFrequency>>();
-                    var x = atlasContext.EPaymentFrequencies;
+                    var frequencyRows = atlasContext.EPaymentFrequencies;
 
-                    var y = x.Select(frequency => new EPaymentFrequency
+                    var frequencies = frequencyRows.Select(frequency => new EPaymentFrequency
                     {
                         ACHAllowed = frequency.ACHAllowed,
                         CheckAllowed = frequency.CheckAllowed,
@@ -194,7 +194,7 @@ namespace Syvetix.EFP
                     }).ToList();
 
                     // Convert the EPaymentFrequency object into a Dictionary so it can be broken up by their unique TypeJuris.
-                    foreach (var row in y)
+                    foreach (var row in frequencies)
                     {
                         // Rows are grouped by the pair of Type and Jurisdiction, so several
                         // frequencies for the same pair end up in one list, in the order the query
@@ -239,9 +239,9 @@ namespace Syvetix.EFP
                     _atlasAgencyInfoCache = new List<Agencies>();
 
                     // All agency rows are read with no filtering.
-                    var y = atlasContext.Agencies;
+                    var agencyRows = atlasContext.Agencies;
 
-                    _atlasAgencyInfoCache = y.Select(agency => new Agencies
+                    _atlasAgencyInfoCache = agencyRows.Select(agency => new Agencies
                     {
                         AccountNumberRequired = agency.AccountNumberRequired,
                         Address1 = agency.Address1,
