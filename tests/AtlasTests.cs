@@ -9,7 +9,7 @@ using Svc = Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
 
 namespace Syvetix.EFP.DeadlineCalculator.Tests
 {
-    /// <summary>Jobs 1 to 6 and 14: Atlas data through AtlasUtils and AtlasDataWebService, and holidays.</summary>
+    /// <summary>Atlas data through AtlasUtils and AtlasDataWebService, and holidays.</summary>
     public class AtlasTests
     {
         public AtlasTests() { TestAtlas.Use(); }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Syvetix.EFP.DeadlineCalculator.Tests
 {
-    /// <summary>Job 7: the next filing deadline of one type/jurisdiction.</summary>
+    /// <summary>The next filing deadline of one type/jurisdiction.</summary>
     public class FilingTests
     {
         public FilingTests() { TestAtlas.Use(); }

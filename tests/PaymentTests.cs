@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Syvetix.EFP.DeadlineCalculator.Tests
 {
-    /// <summary>Job 8: the payment schedule of one type/jurisdiction.</summary>
+    /// <summary>The payment schedule of one type/jurisdiction.</summary>
     public class PaymentTests
     {
         static readonly TypeJur Federal = new TypeJur("Withholding", "US");

@@ -6,7 +6,7 @@ using Svc = Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
 
 namespace Syvetix.EFP.DeadlineCalculator.Tests
 {
-    /// <summary>Jobs 9 to 12: a company's tracking rows through CloudDeadlineTrackerInfo and the EFP service stand-in.</summary>
+    /// <summary>A company's tracking rows through CloudDeadlineTrackerInfo and the EFP service stand-in.</summary>
     public class TrackingTests
     {
         static readonly TimeZoneInfo Eastern = TestAtlas.Eastern;

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Syvetix.EFP.DeadlineCalculator.Tests
 {
-    /// <summary>Job 13: CachingPayrollViewer lookups, and the TypeJur and BasicLiability keys they rest on.</summary>
+    /// <summary>CachingPayrollViewer lookups, and the TypeJur and BasicLiability keys they rest on.</summary>
     public class ViewerTests
     {
         static readonly TypeJur Missouri = new TypeJur("Withholding", "US-MO");
