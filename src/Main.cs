@@ -453,8 +453,6 @@ namespace Syvetix.EFP.DeadlineCalculator {
                 ptisActiveAndDirty = ptisActiveAndDirty.Where(w => w.Type == typeToFilter && w.Jurisdiction == jurToFilter).ToList();
             }
             foreach (PaymentTrackingInfo pti in ptisActiveAndDirty) {
-                DateTime startTime = DateTime.Now;
-                TimeSpan timeTaken = DateTime.Now - startTime;
                 // Rewrites the stored value so the frequency matches the "Annual" spelling.
                 if (pti.CurrentPaymentFrequency == "Annually")//hack, won't be needed over time
                     pti.CurrentPaymentFrequency = "Annual";
@@ -557,15 +555,9 @@ namespace Syvetix.EFP.DeadlineCalculator {
         }
 
         public static List<EPaymentDeadline> GetUpcomingPaymentDeadlinesPerTrackedPayment(bool forceRefresh, PayrollViewer.IPayrollViewer payrollViewer, IDeadlineTrackerInfo deadlineTrackerInfo, TimeZoneInfo desiredTimeZone) {
-            DateTime time = DateTime.Now;
-
             if (forceRefresh)
                 deadlineTrackerInfo.PaymentTrackingInfos.ForEach(pti => pti.IsDirty = true);
-            TimeSpan timeTaken = DateTime.Now - time;
-            time = DateTime.Now;
             RecalcPaymentDeadlines(payrollViewer, deadlineTrackerInfo, desiredTimeZone);
-            timeTaken = DateTime.Now - time;
-            time = DateTime.Now;
             List<EPaymentDeadline> allPaymentDeadlines = new List<EPaymentDeadline>();
             foreach (PaymentTrackingInfo pti in deadlineTrackerInfo.PaymentTrackingInfos.Where(ti => ti.TrackingStatus == "Active")) {
                 TypeJur tj = new TypeJur(pti.Type, pti.Jurisdiction);
@@ -581,8 +573,6 @@ namespace Syvetix.EFP.DeadlineCalculator {
                 t.DueDateUTC = pti.NextDueDateUTC.Value;
                 allPaymentDeadlines.Add(t);
             }
-            timeTaken = DateTime.Now - time;
-            time = DateTime.Now;
             return allPaymentDeadlines;
         }
 
@@ -592,9 +582,7 @@ namespace Syvetix.EFP.DeadlineCalculator {
             // Marking every filing row dirty makes the recalculation cover all Active rows.
             if (forceRefresh)
                 deadlinTrackerInfo.FilingTrackingInfos.ForEach(fti => fti.IsDirty = true);
-            DateTime time = DateTime.Now;
             RecalcFilingDeadlines(payrollViewer, deadlinTrackerInfo, forceRefresh);
-            TimeSpan timeTaken = DateTime.Now - time;
 
             List<FilingTrackingInfo> ftis = deadlinTrackerInfo.FilingTrackingInfos.Where(w => w.TrackingStatus == "Active").ToList();
             foreach (FilingTrackingInfo fti in ftis) {

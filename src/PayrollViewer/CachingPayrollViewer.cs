@@ -42,7 +42,6 @@ namespace Syvetix.EFP.DeadlineCalculator.PayrollViewer
 
         public void RefreshLiabilitiesCacheFromSql(SqlCommand cmd)
         {
-            DateTime startTime = DateTime.Now;
             _liabilitiesCache = new List<BasicLiability>();
             _liabilitiesPerTypeJurCache = new Dictionary<TypeJur, List<BasicLiability>>();
             // Expected columns: 0 check date, 1 jurisdiction, 2 type, 3 liability amount, 4
@@ -81,8 +80,6 @@ namespace Syvetix.EFP.DeadlineCalculator.PayrollViewer
                     }
                 }
             }
-            TimeSpan read = DateTime.Now - startTime;
-            startTime = DateTime.Now;
             foreach (TypeJur tj in _liabilitiesPerTypeJurCache.Keys)
             {
                 // Sorting here orders by date, then TypeJur, wages and amount, which keeps the
@@ -90,11 +87,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PayrollViewer
                 _liabilitiesPerTypeJurCache[tj].Sort();
             }
             _liabilitiesCache.Sort();
-            TimeSpan sort = DateTime.Now - startTime;
         }
         public void RefreshHireDatesCacheFromSql(SqlCommand cmd)
         {
-            DateTime startTime = DateTime.Now;
             _hireDatesCache = new List<DateTime>();
             using (SqlDataReader reader = cmd.ExecuteReader())
             {
@@ -111,12 +106,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PayrollViewer
                     }
                 }
             }
-            TimeSpan read = DateTime.Now - startTime;
-            startTime = DateTime.Now;
             // DateComparer gives the default DateTime order. The sort is needed by the
             // BinarySearch calls in the hire-date lookups.
             _hireDatesCache.Sort(new DateComparer());
-            TimeSpan sort = DateTime.Now - startTime;
         }
         protected class DateComparer : IComparer<DateTime>
         {
